@@ -1,0 +1,13 @@
+using UnityEngine;
+/// <summary>
+/// Start and Update have empty bodies, so this component does nothing per frame.
+/// </summary>
+public class AbilityManager : MonoBehaviour {
+    void Start() {
+
+    }
+
+    void Update() {
+
+    }
+}

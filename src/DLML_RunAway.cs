@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the move logic unchanged.
+/// </summary>
+public class DLML_RunAway : DLML_Move 
+{
+
+}

@@ -1,0 +1,84 @@
+using System.Collections;
+using System.Collections.Generic;
+using Extend.LuaScriptEngine;
+using UnityEngine;
+using DG.Tweening;
+using JsonFx.Json;
+
+//游戏主场景
+public class GSMy : GameState
+{
+    const string SCENE_NAME = "MyScreen";
+
+    public GSMy() {
+        Debug.LogError("GSMy");
+
+	}
+
+    public override void JumpGS()
+    {
+        base.JumpGS();
+
+        // The scene name goes under SCENE_TAG so the scene manager knows which scene to load
+        // asynchronously.
+        ParamTable tbParams=new ParamTable();
+        tbParams.SetString(SCENE_TAG, SCENE_NAME);
+        GameSceneManager.Instance.LoadAsyncScene(tbParams);
+    }
+
+    protected override void OnActivity()
+    {
+        base.OnActivity();
+    }
+
+    protected  override IEnumerator OnPreloadingRes()
+    {
+        yield return new WaitForEndOfFrame();
+        //这里加载资源
+        ResGameObject rgo = ObjectLoader.LoadGameObject("MyLocalRes/Prefabs/MyData",true);
+        GameObject go = null;
+        if (rgo != null)
+        {
+            go = GameObject.Instantiate(rgo.pPrefab) as GameObject;
+            if (null != go)
+            {
+               go.name = rgo.pPrefab.name;
+               // Kept across scene loads so the data object outlives the scene switch.
+               GameObject.DontDestroyOnLoad(go);
+            }
+            // The resource handle is released after instantiation, whether or not an instance was
+            // made.
+            rgo.Destroy();
+        }
+
+        ResGameObject rgo_am = ObjectLoader.LoadGameObject("MyLocalRes/Prefabs/UIM", true);
+        if (rgo_am != null)
+        {
+            GameObject go_am = GameObject.Instantiate(rgo_am.pPrefab) as GameObject;
+            if (null != go_am)
+            {
+                go_am.name = rgo_am.pPrefab.name;
+                // UIM is parented under the MyData instance, so go must have been created above.
+                go_am.transform.parent = go.transform;
+
+                GameObject.DontDestroyOnLoad(go_am);
+            }
+            rgo_am.Destroy();
+        }
+
+        yield return new WaitForEndOfFrame();    
+        // Environment type 1 is built only after both prefabs are in place.
+        EnvironmentManager.Instance.CreateEnvironment(LevelConfig.Instance.GetTypeData(1));
+
+        yield return new WaitForEndOfFrame();
+        // Progress is set to 100 only after every loading step above has run.
+        GameSceneManager.Instance.SetTargetProcess(100);
+        yield return new WaitForEndOfFrame();
+    }
+
+    protected override void OnFinishLoadingScene()
+    {
+        base.OnFinishLoadingScene();
+    }
+
+}

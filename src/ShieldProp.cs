@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ShieldProp : FuncProp
+{
+    /// <summary>
+    /// After the base pickup handling, the running role gains a shield.
+    /// </summary>
+    protected override void OnGetItem(float sqrtDis)
+    {
+        base.OnGetItem(sqrtDis);
+        RoleService.Instance.GetRunningRole().Shield();
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// 五行道具
+/// </summary>
+public class WuxingProp : PropsBase
+{
+	public WuxingProp() 
+	{ }
+	
+	/// <summary>
+	/// 成功获得后处理
+	/// </summary>
+	/// <param name="sqrtDis"></param>
+	protected override void OnGetItem(float sqrtDis)
+	{
+		base.OnGetItem(sqrtDis);
+		// Every pickup shows the panel, with no timing or score check.
+		DLPerfectUIPanel perfect = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLPerfectUIPanel>(null);
+		if(null != perfect)
+		{
+			perfect.Show();
+			perfect.PlayAnimation();
+		}
+	}
+}
