@@ -1,4 +1,3 @@
-using DataDef;
 using UnityEngine;
 using UnityEngine.UI;
 

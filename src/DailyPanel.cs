@@ -8,7 +8,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 
 public class DailyPanel : UIBoxBase
 {

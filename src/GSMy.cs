@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Extend.LuaScriptEngine;
 using UnityEngine;
-using DG.Tweening;
-using JsonFx.Json;
 
 //游戏主场景
 public class GSMy : GameState

@@ -8,10 +8,6 @@
 using System ;
 using System.Collections.Generic ;
 using UnityEngine;
-using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
-using DG.Tweening.Plugins;
 public class GameFinishPackagePanel:UIBoxBase,IPurchase
 {
     /// <summary>

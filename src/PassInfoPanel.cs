@@ -9,8 +9,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using DG.Tweening;
-using DG.Tweening.Core;
 using UnityEngine.UI;
 using EnumDataDef;
 

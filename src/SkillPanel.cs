@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using DG.Tweening;
-using Assets.Scripts.Model;
 
 public class SkillPanel : UIBoxBase, IPurchase
 {

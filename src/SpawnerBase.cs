@@ -1,7 +1,6 @@
 using UnityEngine;
 using EnumDataDef;
 using System.Collections;
-using Cross;
 using System.Collections.Generic;
 
 /// <summary>

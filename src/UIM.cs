@@ -1,5 +1,4 @@
 using UnityEngine;
-using Extend.LuaScriptEngine;
 
 public class UIM : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class UIPassItem : Game.UI.UIButton
+public class UIPassItem : UIButton
 {
     private UnityEngine.UI.Text PassNum;
     private Transform StarBg;

@@ -1,7 +1,5 @@
 using System;
-using DG.Tweening;
 using UnityEngine;
-using JsonFx.Json;
 
 public class ZhuzhuXia : Role
 {
