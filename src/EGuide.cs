@@ -1,0 +1,7 @@
+/// <summary>
+/// Guides sent with the GuideCheck message.
+/// </summary>
+public enum EGuide
+{
+    EPutting,
+}

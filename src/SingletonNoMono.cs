@@ -1,0 +1,22 @@
+/// <summary>
+/// One shared instance of a plain class, made on first use.
+/// </summary>
+public class SingletonNoMono<T> where T : class, new()
+{
+    private static object mLock = new object();
+    private static T mInstance = null;
+    public static T Instance
+    {
+        get
+        {
+            lock (mLock)
+            {
+                if (mInstance == null)
+                {
+                    mInstance = new T();
+                }
+                return mInstance;
+            }
+        }
+    }
+}

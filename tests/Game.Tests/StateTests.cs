@@ -1,0 +1,167 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StateTests
+{
+    const int TRANSIT_FRAMES = 72; // 1.44 s of 0.02 s frames, past the 1.4 s waits
+
+    [Fact]
+    public void NormalRoundTrip_BattlesInNormalModeWinsOncePastTheEndAndPopsBack()
+    {
+        TestGame.Boot();
+        GameState start = GameStateManager.Instance.pCurrentGS;
+        int pass = SetPass(1);
+        Transform cam = Camera.main.transform;
+        Vector3 camPos = cam.position;
+        Quaternion camRot = cam.rotation;
+
+        GameStateManager.Instance.SwitchGS(new GSG2B());
+        Assert.Equal(10004, ScreenEffectManager.Instance.pEffectId);
+        // The transit waits game time: a pause holds it.
+        TimeManager.Instance.GamePause();
+        TestGame.Frames(TRANSIT_FRAMES);
+        TimeManager.Instance.GameResume();
+        Assert.IsType<GSG2B>(GameStateManager.Instance.pCurrentGS);
+        GSBattle battle = ReachBattle(EGameMode.NormalGame);
+        WinBattle<GSB2G>(battle);
+        Assert.True(GameData.Instance.GoalReachCheck((int)TaskDataConst.TargetType.TARGET_AKEYTASK_COUNT_2));
+
+        TestGame.Frames(TRANSIT_FRAMES);
+        Assert.Same(start, GameStateManager.Instance.pCurrentGS);
+        EnvironmentManager.Instance.CreateEnvironment(LevelConfig.Instance.GetTypeData(1));
+        cam.position = camPos;
+        cam.rotation = camRot;
+        ScreenEffectManager.Instance.ReleaseScreenEffect();
+        SetPass(pass);
+    }
+
+    [Fact]
+    public void EndlessRoundTrip_BattlesInEndlessModeAndTheRunGoesOn()
+    {
+        TestGame.Boot();
+        int pass = SetPass(1);
+        GameStateManager.Instance.ChangeGS<GSEndless>();
+        GameState endless = GameStateManager.Instance.pCurrentGS;
+
+        GameStateManager.Instance.SwitchGS(new GSE2B());
+        GSBattle battle = ReachBattle(EGameMode.EndlessGame);
+        WinBattle<GSB2E>(battle);
+
+        TestGame.Frames(TRANSIT_FRAMES);
+        Assert.Same(endless, GameStateManager.Instance.pCurrentGS);
+        TestGame.Frames(1);
+        BackToStart();
+        SetPass(pass);
+    }
+
+    [Fact]
+    public void EndlessAndMain_StartTheRunAndShowTheMainPanel()
+    {
+        TestGame.Boot();
+        GameStateManager.Instance.ChangeGS<GSEndless>();
+        GameState gs = GameStateManager.Instance.pCurrentGS;
+        Assert.Equal(EGameState.GSEndless, gs.pGameState);
+        Assert.Equal(EGameMode.EndlessGame, gs.pGameMode);
+        Assert.True(gs.GetUIPage<DLGamePanel>().pIsShow);
+        Assert.Equal(CreateEndlessSectionManager.Instance.pStartPoint, RoleService.Instance.GetRunningRole().GetPos());
+        TestGame.Frames(5);
+
+        GameStateManager.Instance.ChangeGS<GSMain>();
+        gs = GameStateManager.Instance.pCurrentGS;
+        Assert.Equal(EGameState.GSMain, gs.pGameState);
+        Assert.True(gs.GetUIPage<MainPanel>().pIsShow);
+        Assert.False(gs.GetUIPage<DLGamePanel>().pIsShow);
+        BackToStart();
+    }
+
+    [Fact]
+    public void Intro_FiresEffectAt4sAndCallbackOnceAt4_5s()
+    {
+        TestGame.Boot();
+        ScreenEffectManager.Instance.ReleaseScreenEffect();
+        int pass = SetPass(1);
+        int calls = 0;
+        GameShowUnit unit = new GameShowUnit();
+        unit.SetCallBack(() => calls++);
+        unit.Init();
+
+        unit.Update(3.9f);
+        Assert.Equal(0, ScreenEffectManager.Instance.pEffectId);
+        unit.Update(0.2f);
+        Assert.Equal(10007, ScreenEffectManager.Instance.pEffectId);
+        Assert.Equal(0, calls);
+        unit.Update(0.4f);
+        unit.Update(1f);
+        Assert.Equal(1, calls);
+
+        GameObject cam = new GameObject("Intro Camera");
+        GameShowUnit.UpdateCamera(cam.transform);
+        Transform node = Object.FindObjectsOfType<Animation>().Select(a => a.transform.Find("Camera001")).First(t => t);
+        Assert.Equal(node.position, cam.transform.position);
+        Assert.True(Vector3.Distance(-node.forward, cam.transform.forward) < 0.001f);
+
+        Object.Destroy(cam);
+        unit.Destroy();
+        ScreenEffectManager.Instance.ReleaseScreenEffect();
+        SetPass(pass);
+        TestGame.Frames(1);
+    }
+
+    /// <summary>
+    /// After the 1.4 s transit the battle is current in the mode; its video ends on the next frame
+    /// and shows the battle panel.
+    /// </summary>
+    private static GSBattle ReachBattle(EGameMode mode)
+    {
+        TestGame.Frames(TRANSIT_FRAMES);
+        GSBattle battle = Assert.IsType<GSBattle>(GameStateManager.Instance.pCurrentGS);
+        Assert.Equal(mode, battle.pGameMode);
+        TestGame.Frames(2);
+        Assert.True(battle.GetUIPage<BattleSpacePanel>().pIsShow);
+        return battle;
+    }
+
+    /// <summary>
+    /// Less than 4 units past the end point the battle goes on; past 4 it is won, once.
+    /// </summary>
+    private static void WinBattle<TNext>(GSBattle battle) where TNext : GameState
+    {
+        float endZ = CreateBattleSpaceManager.Instance.pEndPoint.z;
+        RoleService.Instance.GetRunningRole().SetPos(new Vector3(0, 0, endZ + 2));
+        TestGame.Frames(1);
+        Assert.Same(battle, GameStateManager.Instance.pCurrentGS);
+
+        RoleService.Instance.GetRunningRole().SetPos(new Vector3(0, 0, endZ + 5));
+        TestGame.Frames(1);
+        GameState next = Assert.IsType<TNext>(GameStateManager.Instance.pCurrentGS);
+        Assert.True(battle.IsWin);
+        battle.CalDistance(endZ + 6);
+        Assert.Same(next, GameStateManager.Instance.pCurrentGS);
+    }
+
+    /// <summary>
+    /// Plays the given pass (a row of the pass table); gives the pass it replaces.
+    /// </summary>
+    private static int SetPass(int pass)
+    {
+        int old = DataCenter.Instance.PassData.curGamePass;
+        DataCenter.Instance.PassData.curGamePass = pass;
+        return old;
+    }
+
+    /// <summary>
+    /// Back to GSMy as the start left it: its scene loads again, the main camera is off.
+    /// </summary>
+    private static void BackToStart()
+    {
+        GameStateManager.Instance.ChangeGS<GSMy>();
+        while (GameSceneManager.Instance.pTargetProcess < 100)
+        {
+            TestGame.Frames(1);
+        }
+        TestGame.Frames(2);
+        CameraManager.Instance.pMainCamera.pCamera.enabled = false;
+        ScreenEffectManager.Instance.ReleaseScreenEffect();
+    }
+}
