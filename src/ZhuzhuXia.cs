@@ -93,7 +93,7 @@ public class ZhuzhuXia : Role
 		this.DashTimer = Timer.CreateTimer(GameData.Instance.DashTime, DashOver);
 		this.DashTimer.Start();
 
-		this.AnimStateAdd(EnumDataDef.AnimState.Dash);
+		this.AnimStateAdd((int)EnumDataDef.AnimState.Dash);
 		this.AnimController.Dash();
 		ScreenEffectManager.Instance.CreateScreenEffect(10008);
 
@@ -124,7 +124,7 @@ public class ZhuzhuXia : Role
 		GameData.Instance.DashTime = 0;
 		AudioManager.Instance.RemoveAudio("Continued3");
 
-		this.AnimStateMin(EnumDataDef.AnimState.Dash);
+		this.AnimStateMin((int)EnumDataDef.AnimState.Dash);
 
 		if (null != this.DashEffect)
 		{

@@ -1,0 +1,10 @@
+/// <summary>
+/// Swipe directions.
+/// </summary>
+public enum EGestureType
+{
+    Left,
+    Right,
+    Up,
+    Down,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives the swipes that PlayerControlManager recognises.
+/// </summary>
+public interface IGesture
+{
+    void onDoGesture(EGestureType gesture);
+}
