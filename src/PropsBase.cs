@@ -61,7 +61,7 @@ public abstract class PropsBase : ItemBase
             GameData.Instance.AddScore(mGetScore, mId);
 
 
-            Recycle();
+            Recycle(true);
             mTrigger = true;
         }
     }
@@ -130,6 +130,6 @@ public abstract class PropsBase : ItemBase
     IEnumerator DespawnSelf(float delay)
     {
         yield return new WaitForSeconds(delay);
-        Recycle();
+        Recycle(true);
     }
 }

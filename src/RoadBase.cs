@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A piece of road.
+/// </summary>
+public class RoadBase : MonoBehaviour
+{
+}
