@@ -84,6 +84,7 @@ public class FirePackagePanel : UIBoxBase, IPurchase
     //传输数据
     public override void SetStateData(object data, UIBoxBase box = null)
     {
+        GConOB.ppInfo = data as PackagePaymentInfo;
     }
 
     //购买确认按钮

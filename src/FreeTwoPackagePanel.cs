@@ -76,7 +76,7 @@ public class FreeTwoPackagePanel : UIBoxBase
 		}
 		else if(MonoSingleton<GiftManager>.Instance.giftState==EnumDataDef.GiftState.ThirdPassPropGift)
 		{
-			MonoSingleton<GiftManager>.Instance.ThirdPassSecondPropGift();
+			MonoSingleton<GiftManager>.Instance.ThirdPassPropSecondGift();
 		}
 		else if(MonoSingleton<GiftManager>.Instance.giftState==EnumDataDef.GiftState.FourthPassPropGift)
 		{

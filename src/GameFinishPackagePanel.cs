@@ -66,6 +66,7 @@ public class GameFinishPackagePanel:UIBoxBase,IPurchase
     }
     public override void SetStateData(object data,UIBoxBase box=null)
     {
+        GConOB.ppInfo = data as PackagePaymentInfo;
     }
     /// <summary>
     /// Both buttons share this handler, so the clicked object's name selects the action.

@@ -75,7 +75,7 @@ public class RolePackagePanel : UIBoxBase, IPurchase
         {
             // The empty branches leave time paused while the pause panel or the failure panel is
             // showing. Time resumes only when neither is visible.
-            if (GameStateManager.Instance.pCurrentGS.GetUIPage<DLPausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<DLPausePanel>().pIsShow)
+            if (GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>().pIsShow)
             { 
             }
             else if (GameStateManager.Instance.pCurrentGS.GetUIPage<DLFailurePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<DLFailurePanel>().pIsShow)
@@ -106,6 +106,7 @@ public class RolePackagePanel : UIBoxBase, IPurchase
     }
     public override void SetStateData(object data, UIBoxBase box = null)
     {
+        GConOB.ppInfo = data as PackagePaymentInfo;
     }
     void ButtonClick(GameObject go)
     {

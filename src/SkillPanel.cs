@@ -80,6 +80,7 @@ public class SkillPanel : UIBoxBase, IPurchase
 
     public override void SetStateData(object data, UIBoxBase box = null)
     {
+        GConOB.ppInfo = data as PackagePaymentInfo;
     }
 
     void ButtonClick(GameObject go)
