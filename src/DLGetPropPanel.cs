@@ -51,7 +51,7 @@ public class DLGetPropPanel : UIBoxBase
         // panels own the paused state and resume it themselves.
         if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.NormalGame)
         {
-            if (GameStateManager.Instance.pCurrentGS.GetUIPage<DLPausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<DLPausePanel>().pIsShow)
+            if (GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>().pIsShow)
                 return;
 
             if (GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>().pIsShow)
@@ -79,6 +79,7 @@ public class DLGetPropPanel : UIBoxBase
     protected override void OnShow()
     {
         base.OnShow();
+        automaticHideTime = SingletonNoMono<DLGameGlobalData>.Instance.getPropPanel_hideTime;
         // Zero disables auto-close entirely; the shorter delays below apply only when a delay was
         // configured.
         if (automaticHideTime != 0) 

@@ -1,7 +1,5 @@
- using DataDef;
  using UnityEngine;
  using UnityEngine.UI;
- using UGUI;
 
 public class DLPerfectUIPanel : UIBoxBase
 {

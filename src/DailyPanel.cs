@@ -32,7 +32,7 @@ public class DailyPanel : UIBoxBase
         {
             //打开每日面板、如果未完成引导，开始第10步引导
             GuidStep10SignDaily step10 = new GuidStep10SignDaily(BtnClick);
-            GuideManager.Instance.StartGuide(step10);
+            DLGuideManager.Instance.StartGuide(step10);
         }
 
        

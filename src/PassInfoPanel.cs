@@ -78,14 +78,14 @@ public class PassInfoPanel : UIBoxBase
             Finger.gameObject.SetActive(false);
             GuidStep8StartSecondPass startStep =
                 new GuidStep8StartSecondPass(StartBtn);
-            GuideManager.Instance.StartGuide(startStep);
+            DLGuideManager.Instance.StartGuide(startStep);
         }
         else if (DataCenter.Instance.PlayerData.GuideGroup[3] != 0 && DataCenter.Instance.PlayerData.GuideGroup[4] == 0)
         {
             Finger.gameObject.SetActive(false);
             GuidStep16Start4thPass start4Step =
                 new GuidStep16Start4thPass(StartBtn);
-            GuideManager.Instance.StartGuide(start4Step);
+            DLGuideManager.Instance.StartGuide(start4Step);
         }
 
 

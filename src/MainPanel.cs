@@ -1,0 +1,6 @@
+/// <summary>
+/// The main menu page.
+/// </summary>
+public class MainPanel : UIBoxBase
+{
+}

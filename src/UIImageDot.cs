@@ -1,0 +1,6 @@
+/// <summary>
+/// A small marker image.
+/// </summary>
+public class UIImageDot : UIImage
+{
+}
