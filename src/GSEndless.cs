@@ -1,5 +1,5 @@
 /// <summary>
-/// The endless run: the endless road with the running role at its start, the main camera on the
+/// The endless run: the endless road with the running role at its start at the pass's speed, the main camera on the
 /// normal follow logic and the game panel. Leaving it releases role, road and environment, and
 /// takes the camera off the role first (its logic would make a new running role).
 /// </summary>
@@ -16,7 +16,10 @@ public class GSEndless : GameState
         base.OnActivity();
         GameData.Instance.Init();
         CreateEndlessSectionManager.Instance.CreateGameScene();
-        RoleService.Instance.GetRunningRole().SetPos(CreateEndlessSectionManager.Instance.pStartPoint);
+        Role role = RoleService.Instance.GetRunningRole();
+        role.SetPos(CreateEndlessSectionManager.Instance.pStartPoint);
+        // The run's speed comes from the current pass, as the battle reads it in either mode.
+        role.pCurSpeed = ConfigDataT<PassData>.dataMap[DataCenter.Instance.PassData.curGamePass].RunRate;
         CameraManager.Instance.pMainCamera.ResetLogic(ECamLogicType.Normal);
         CreateAndGetUIPage<DLGamePanel>().Show();
     }

@@ -59,6 +59,7 @@ public class StateTests
     public void EndlessAndMain_StartTheRunAndShowTheMainPanel()
     {
         TestGame.Boot();
+        int pass = SetPass(1);
         GameStateManager.Instance.ChangeGS<GSEndless>();
         GameState gs = GameStateManager.Instance.pCurrentGS;
         Assert.Equal(EGameState.GSEndless, gs.pGameState);
@@ -66,6 +67,7 @@ public class StateTests
         Assert.True(gs.GetUIPage<DLGamePanel>().pIsShow);
         Assert.Equal(CreateEndlessSectionManager.Instance.pStartPoint, RoleService.Instance.GetRunningRole().GetPos());
         TestGame.Frames(5);
+        Assert.True(RoleService.Instance.GetRunningRole().GetPos().z > CreateEndlessSectionManager.Instance.pStartPoint.z);
 
         GameStateManager.Instance.ChangeGS<GSMain>();
         gs = GameStateManager.Instance.pCurrentGS;
@@ -73,6 +75,7 @@ public class StateTests
         Assert.True(gs.GetUIPage<MainPanel>().pIsShow);
         Assert.False(gs.GetUIPage<DLGamePanel>().pIsShow);
         BackToStart();
+        SetPass(pass);
     }
 
     [Fact]

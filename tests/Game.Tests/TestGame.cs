@@ -20,6 +20,8 @@ public static class TestGame
             return;
         }
         mBooted = true;
+        // A save of its own, so no run starts from what an earlier run saved.
+        SystemConfig.SavePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".json");
         Host.Reset();
         new GameObject("GameInterface").AddComponent<GameInterface>();
         for (int i = 0; i < 100 && GameSceneManager.Instance.pTargetProcess < 100; i++)

@@ -199,6 +199,8 @@ public class UITests
     public void PausePanel_ContinueCountsDownBeforeResumingAndHomeGoesToMain()
     {
         TestGame.Boot();
+        int pass = DataCenter.Instance.PassData.curGamePass;
+        DataCenter.Instance.PassData.curGamePass = 1;
         GameStateManager.Instance.ChangeGS<GSEndless>();
         TestGame.Frames(2);
         PausePanel pause = GS.CreateAndGetUIPage<PausePanel>();
@@ -223,6 +225,7 @@ public class UITests
 
         GameStateManager.Instance.ChangeGS<GSMy>();
         TestGame.Frames(5);
+        DataCenter.Instance.PassData.curGamePass = pass;
     }
 
     [Fact]
