@@ -28,9 +28,10 @@ public class MainRoleAnimController : AnimBaseController
     {
         mRole = CharacterCon.GetComponent<Role>();
         mHitBox = mRole.transform.Find("HitBox");
-        // A role taken again from the pool starts in the middle lane, where GameData.Init puts
-        // ChangeSideX.
+        // A role taken again from the pool starts in the middle lane, also when no GameData.Init
+        // came before (the battle keeps the run's data).
         mRole.pRoadChecker.pCurrentIndex = 0;
+        GameData.Instance.ChangeSideX = 0f;
         mVelocityY = 0f;
         mActionTime = 0f;
         IsGrounded = false;

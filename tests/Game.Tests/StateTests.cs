@@ -44,8 +44,11 @@ public class StateTests
         GameStateManager.Instance.ChangeGS<GSEndless>();
         GameState endless = GameStateManager.Instance.pCurrentGS;
 
+        GameData.Instance.ChangeSideX = 5f; // the run was in the right lane
         GameStateManager.Instance.SwitchGS(new GSE2B());
         GSBattle battle = ReachBattle(EGameMode.EndlessGame);
+        TestGame.Frames(10);
+        Assert.Equal(0f, RoleService.Instance.GetRunningRole().GetPos().x); // the battle starts mid-lane
         WinBattle<GSB2E>(battle);
 
         TestGame.Frames(TRANSIT_FRAMES);
