@@ -44,18 +44,26 @@ public class ConfigDataT<T> where T : new()
         foreach (XElement item in XDocument.Parse(res.pText.text).Root.Elements("Item"))
         {
             T row = new T();
-            foreach (XAttribute attr in item.Attributes())
-            {
-                PropertyInfo prop = typeof(T).GetProperty(attr.Name.LocalName);
-                if (prop != null)
-                {
-                    prop.SetValue(row, ParseValue(attr.Value, prop.PropertyType));
-                }
-            }
+            ReadRow(row, item);
             map.Add((int)typeof(T).GetProperty("id").GetValue(row), row);
         }
         res.Destroy();
         return map;
+    }
+
+    /// <summary>
+    /// Sets each attribute of the &lt;Item .../&gt; on the row's property of that name.
+    /// </summary>
+    public static void ReadRow(T row, XElement item)
+    {
+        foreach (XAttribute attr in item.Attributes())
+        {
+            PropertyInfo prop = typeof(T).GetProperty(attr.Name.LocalName);
+            if (prop != null)
+            {
+                prop.SetValue(row, ParseValue(attr.Value, prop.PropertyType));
+            }
+        }
     }
 
     private static object ParseValue(string text, Type type)

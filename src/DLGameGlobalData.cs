@@ -1,11 +1,9 @@
-using System;
-using System.Globalization;
-using System.Reflection;
 using System.Xml.Linq;
 
 /// <summary>
 /// Global game values, read from the one &lt;Item .../&gt; of the XML resource at FILE_NAME (one
-/// attribute a property). Reached as SingletonNoMono&lt;DLGameGlobalData&gt;.Instance.
+/// attribute a property, read as the config rows are). Reached as
+/// SingletonNoMono&lt;DLGameGlobalData&gt;.Instance.
 /// </summary>
 public class DLGameGlobalData
 {
@@ -19,11 +17,7 @@ public class DLGameGlobalData
             Logger.Error("DLGameGlobalData Load Failed!!!! path=" + FILE_NAME);
             return;
         }
-        foreach (XAttribute attr in XDocument.Parse(res.pText.text).Root.Element("Item").Attributes())
-        {
-            PropertyInfo prop = GetType().GetProperty(attr.Name.LocalName);
-            prop.SetValue(this, Convert.ChangeType(attr.Value, prop.PropertyType, CultureInfo.InvariantCulture));
-        }
+        ConfigDataT<DLGameGlobalData>.ReadRow(this, XDocument.Parse(res.pText.text).Root.Element("Item"));
         res.Destroy();
     }
 
