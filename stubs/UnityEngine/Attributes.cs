@@ -13,12 +13,6 @@ public sealed class HideInInspector : Attribute { }
 [AttributeUsage(AttributeTargets.Field)]
 public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 
-[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-
-[AttributeUsage(AttributeTargets.Field)]
-public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-
 [AttributeUsage(AttributeTargets.Class)]
 public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 

@@ -16,9 +16,6 @@ public class Component : Object
     public bool CompareTag(string tag) => mGameObject.CompareTag(tag);
     public T GetComponent<T>() => mGameObject.GetComponent<T>();
     public Component GetComponent(Type type) => mGameObject.GetComponent(type);
-    public Component GetComponent(string type) => mGameObject.GetComponent(type);
-    public T[] GetComponents<T>() => mGameObject.GetComponents<T>();
-    public T GetComponentInParent<T>() => mGameObject.GetComponentInParent<T>();
     public T GetComponentInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentsInChildren<T>(includeInactive);
 }
@@ -97,7 +94,6 @@ public class MonoBehaviour : Behaviour
         Host.Advance(c);
         return c;
     }
-    public void StopCoroutine(Coroutine routine) { if (routine != null && routine.mOwner == this) routine.mDone = true; }
     public void StopCoroutine(IEnumerator routine)
     {
         foreach (Coroutine c in Host.sCoroutines) if (c.mOwner == this && c.mRoutine == routine) c.mDone = true;

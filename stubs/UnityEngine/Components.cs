@@ -9,7 +9,6 @@ public class Camera : Behaviour
 {
     public float fieldOfView { get; set; } = 60;
     public float nearClipPlane { get; set; } = 0.3f;
-    public float farClipPlane { get; set; } = 1000;
     public float aspect => (float)Screen.width / Screen.height;
 
     /// <summary>The enabled camera on an active object tagged "MainCamera".</summary>
@@ -50,18 +49,12 @@ public class Camera : Behaviour
 public class Animator : Behaviour
 {
     [NonSerialized] readonly Dictionary<string, object> mParams = new Dictionary<string, object>();
-    [NonSerialized] string mState;
     public float speed { get; set; } = 1;
 
     public void SetTrigger(string name) => mParams[name] = true;
     public void ResetTrigger(string name) => mParams[name] = false;
     public void SetBool(string name, bool value) => mParams[name] = value;
     public bool GetBool(string name) => mParams.TryGetValue(name, out object v) && v is bool b && b;
-    public void SetFloat(string name, float value) => mParams[name] = value;
-    public float GetFloat(string name) => mParams.TryGetValue(name, out object v) && v is float f ? f : 0;
-    public void SetInteger(string name, int value) => mParams[name] = value;
-    public int GetInteger(string name) => mParams.TryGetValue(name, out object v) && v is int i ? i : 0;
-    public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => mState = stateName;
 }
 
 public enum QueueMode { CompleteOthers = 0, PlayNow = 5 }
@@ -75,7 +68,6 @@ public class AnimationState
     public float speed { get; set; } = 1;
     public bool enabled { get; set; }
     public WrapMode wrapMode { get; set; }
-    public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
 }
 
 /// <summary>Plays named clips on the game clock. Clip lengths come from `clips` (a stand-in member that
@@ -106,7 +98,6 @@ public class Animation : Behaviour
         foreach (AnimationState s in mClones) if (s.enabled) yield return s;
     }
     public bool isPlaying { get { foreach (AnimationState s in Active()) return true; return false; } }
-    public bool IsPlaying(string name) => mStates.TryGetValue(name, out AnimationState s) && s.enabled;
 
     public bool Play()
     {
@@ -136,14 +127,12 @@ public class Animation : Behaviour
         return s;
     }
     public void Rewind() { foreach (AnimationState s in mStates.Values) s.time = 0; foreach (AnimationState s in mClones) s.time = 0; }
-    public void Rewind(string name) => this[name].time = 0;
     public void Stop()
     {
         foreach (AnimationState s in mStates.Values) { s.enabled = false; s.time = 0; }
         foreach (AnimationState s in mClones) { s.enabled = false; s.time = 0; }
         mClones.Clear(); mQueue.Clear();
     }
-    public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0; }
 
     internal void Advance(float dt)
     {
@@ -166,62 +155,25 @@ public class Animation : Behaviour
     }
 }
 
-/// <summary>Play/stop state only; no particles.</summary>
+/// <summary>No particles: playing, stopping and simulating show nothing.</summary>
 public class ParticleSystem : Component
 {
-    [NonSerialized] bool mPlaying;
-    [NonSerialized] float mTime;
-    public bool isPlaying => mPlaying;
-    public bool isStopped => !mPlaying;
-    public float time => mTime;
-
-    ParticleSystem[] Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
-    public void Play(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) p.mPlaying = true; }
-    public void Stop(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) p.mPlaying = false; }
-    /// <summary>Fast-forwards by t seconds and leaves the system paused.</summary>
-    public void Simulate(float t, bool withChildren = true, bool restart = true)
-    {
-        foreach (ParticleSystem p in Systems(withChildren))
-        {
-            if (restart) p.mTime = 0;
-            p.mTime += t;
-            p.mPlaying = false;
-        }
-    }
+    public void Play(bool withChildren = true) { }
+    public void Stop(bool withChildren = true) { }
+    public void Simulate(float t, bool withChildren = true, bool restart = true) { }
 }
 
 public class Renderer : Component
 {
     Material[] mMaterials = new Material[0];
-    [NonSerialized] bool mOwnsMaterials;
     public bool enabled { get; set; } = true;
     public int lightmapIndex { get; set; } = -1;
     public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1, 1, 0, 0);
 
-    public Material[] sharedMaterials { get => (Material[])mMaterials.Clone(); set { mMaterials = (Material[])value.Clone(); mOwnsMaterials = false; } }
     public Material sharedMaterial
     {
         get => mMaterials.Length > 0 ? mMaterials[0] : null;
         set { if (mMaterials.Length == 0) mMaterials = new Material[1]; mMaterials[0] = value; }
-    }
-    /// <summary>The renderer's own copies of its materials, made on first use, as in Unity.</summary>
-    public Material[] materials
-    {
-        get
-        {
-            if (!mOwnsMaterials)
-            {
-                mMaterials = Array.ConvertAll(mMaterials, m => m == null ? null : new Material(m));
-                mOwnsMaterials = true;
-            }
-            return (Material[])mMaterials.Clone();
-        }
-        set { mMaterials = (Material[])value.Clone(); mOwnsMaterials = true; }
-    }
-    public Material material
-    {
-        get => mMaterials.Length > 0 ? materials[0] : null;
-        set => sharedMaterial = value;
     }
 }
 
@@ -231,23 +183,11 @@ public class SkinnedMeshRenderer : Renderer { }
 public class Material : Object
 {
     internal Material() { }
-    public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
-    public Texture mainTexture { get; set; }
-    public Color color { get; set; } = Color.white;
-}
-
-public class Texture : Object
-{
-    internal Texture() { }
-    public int width { get; set; }
-    public int height { get; set; }
 }
 
 public class Sprite : Object
 {
     internal Sprite() { }
-    public Texture texture { get; internal set; }
-    public Rect rect { get; internal set; }
 }
 
 public class TextAsset : Object
@@ -262,6 +202,5 @@ public class TextAsset : Object
         mText = new System.IO.StreamReader(new System.IO.MemoryStream(bytes), System.Text.Encoding.UTF8, true).ReadToEnd();
     }
     public string text => mText;
-    public byte[] bytes => mBytes;
     public override string ToString() => mText;
 }

@@ -66,10 +66,10 @@ public static class Host
     }
 
     /// <summary>Left button pressed at a screen point: Input.GetMouseButtonDown(0) is true during the next Step.</summary>
-    public static void MouseDown(Vector3 screenPoint) { Input.sMousePosition = screenPoint; Input.sPendingDown = true; Input.sHeld = true; }
+    public static void MouseDown(Vector3 screenPoint) { Input.sMousePosition = screenPoint; Input.sPendingDown = true; }
     public static void MouseMove(Vector3 screenPoint) { Input.sMousePosition = screenPoint; }
     /// <summary>Left button released: Input.GetMouseButtonUp(0) is true during the next Step.</summary>
-    public static void MouseUp(Vector3 screenPoint) { Input.sMousePosition = screenPoint; Input.sPendingUp = true; Input.sHeld = false; }
+    public static void MouseUp(Vector3 screenPoint) { Input.sMousePosition = screenPoint; Input.sPendingUp = true; }
 
     /// <summary>A UI click on the object: pointer down, up and click go to the handlers of the object,
     /// or of its nearest parent that has some, as Unity's event system bubbles them.</summary>
@@ -212,7 +212,7 @@ public static class Host
 
 public static class Time
 {
-    internal static double sTime, sUnscaledTime;
+    internal static double sTime;
     internal static bool sInFixedUpdate;
     static float sDeltaTime, sUnscaledDeltaTime;
     static int sFrameCount;
@@ -221,9 +221,6 @@ public static class Time
     public static float time => (float)sTime;
     public static float deltaTime => sInFixedUpdate ? fixedDeltaTime * timeScale : sDeltaTime;
     public static float unscaledDeltaTime => sUnscaledDeltaTime;
-    public static float unscaledTime => (float)sUnscaledTime;
-    /// <summary>The frame clock's unscaled time (no wall clock here).</summary>
-    public static float realtimeSinceStartup => (float)sUnscaledTime;
     public static float fixedDeltaTime { get; set; } = 0.02f;
     public static float timeScale { get; set; } = 1;
     public static int frameCount => sFrameCount;
@@ -234,11 +231,10 @@ public static class Time
         sUnscaledDeltaTime = dt;
         sDeltaTime = dt * timeScale;
         sTime += sDeltaTime;
-        sUnscaledTime += dt;
     }
     internal static void Reset()
     {
-        sTime = sUnscaledTime = 0; sDeltaTime = sUnscaledDeltaTime = 0; sFrameCount = 0;
+        sTime = 0; sDeltaTime = sUnscaledDeltaTime = 0; sFrameCount = 0;
         timeScale = 1; fixedDeltaTime = 0.02f;
     }
 }
@@ -246,17 +242,16 @@ public static class Time
 public static class Input
 {
     internal static Vector3 sMousePosition;
-    internal static bool sHeld, sPendingDown, sPendingUp;
+    internal static bool sPendingDown, sPendingUp;
     static bool sDown, sUp;
 
     public static Vector3 mousePosition => sMousePosition;
     public static bool GetMouseButtonDown(int button) => button == 0 && sDown;
     public static bool GetMouseButtonUp(int button) => button == 0 && sUp;
-    public static bool GetMouseButton(int button) => button == 0 && sHeld;
 
     internal static void BeginFrame() { sDown = sPendingDown; sUp = sPendingUp; sPendingDown = sPendingUp = false; }
     internal static void EndFrame() { sDown = sUp = false; }
-    internal static void Reset() { sMousePosition = Vector3.zero; sHeld = sPendingDown = sPendingUp = sDown = sUp = false; }
+    internal static void Reset() { sMousePosition = Vector3.zero; sPendingDown = sPendingUp = sDown = sUp = false; }
 }
 
 public static class Screen
@@ -277,6 +272,5 @@ public static class Debug
     public static void Log(object message) => Host.Write(Text(message));
     public static void LogWarning(object message) => Host.Write("Warning: " + Text(message));
     public static void LogError(object message) => Host.Write("Error: " + Text(message));
-    public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
     public static void LogException(Exception exception) => Host.Write("Exception: " + exception);
 }

@@ -28,11 +28,9 @@ public class Object
 
     /// <summary>Destroyed at the end of the frame (or t seconds of game time later).</summary>
     public static void Destroy(Object obj, float t = 0) { if (!IsNull(obj)) Host.DeferDestroy(obj, t); }
-    public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Host.DestroyNow(obj); }
     /// <summary>There is one scene only: nothing to keep.</summary>
     public static void DontDestroyOnLoad(Object target) { }
 
-    public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
     public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
     /// <summary>Components (or GameObjects) of the type on active scene objects.</summary>
@@ -50,14 +48,7 @@ public class Object
 
     public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, false, default, default);
     public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, false, default, default);
-    public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, false, default, default);
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, false, true, position, rotation);
-    public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, false, true, position, rotation);
-
-    public static Object Instantiate(Object original) => Clone(original, null, false, false, default, default);
-    public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, false, default, default);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, false, true, position, rotation);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, false, true, position, rotation);
 
     /// <summary>Deep copy of the hierarchy: objects, components and their serialized values; references
     /// into the copied hierarchy point at the copies. Awake/OnEnable run once it is in place.</summary>
@@ -168,18 +159,6 @@ public sealed class GameObject : Object
 
     public T GetComponent<T>() { foreach (Component c in mComponents) if (c is T t) return t; return default; }
     public Component GetComponent(Type type) { foreach (Component c in mComponents) if (type.IsInstanceOfType(c)) return c; return null; }
-    public Component GetComponent(string type) { foreach (Component c in mComponents) if (c.GetType().Name == type) return c; return null; }
-    public T[] GetComponents<T>() { var l = new List<T>(); foreach (Component c in mComponents) if (c is T t) l.Add(t); return l.ToArray(); }
-    public T GetComponentInParent<T>()
-    {
-        for (Transform t = mTransform; t != null; t = t.mParent)
-        {
-            if (!t.gameObject.activeInHierarchy) continue;
-            T c = t.gameObject.GetComponent<T>();
-            if (c != null) return c;
-        }
-        return default;
-    }
     public T GetComponentInChildren<T>(bool includeInactive = false)
     {
         T[] all = GetComponentsInChildren<T>(includeInactive);

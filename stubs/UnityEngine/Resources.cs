@@ -17,9 +17,8 @@ public static class Resources
     static readonly string[] sTextExtensions = { ".json", ".xml", ".csv", ".txt", ".bytes" };
 
     public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-    public static Object Load(string path) => Load(path, typeof(Object));
     /// <summary>GameObject: a template from &lt;path&gt;.prefab.json (not in the scene); TextAsset from
-    /// &lt;path&gt;.json|.xml|.csv|.txt|.bytes; other assets (Sprite, Material, Texture): a blank placeholder
+    /// &lt;path&gt;.json|.xml|.csv|.txt|.bytes; other assets (Sprite, Material): a blank placeholder
     /// named after the path. Missing prefab or text: null. The same asset comes back on each load.</summary>
     public static Object Load(string path, Type type)
     {

@@ -18,7 +18,6 @@ public class Transform : Component, IEnumerable
     public Vector3 localPosition { get => mLocalPosition; set => mLocalPosition = value; }
     public Quaternion localRotation { get => mLocalRotation; set => mLocalRotation = value; }
     public Vector3 localScale { get => mLocalScale; set => mLocalScale = value; }
-    public Vector3 localEulerAngles { get => mLocalRotation.eulerAngles; set => mLocalRotation = Quaternion.Euler(value); }
 
     public Vector3 position
     {
@@ -30,12 +29,9 @@ public class Transform : Component, IEnumerable
         get => mParent == null ? mLocalRotation : mParent.rotation * mLocalRotation;
         set => mLocalRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value;
     }
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
     public Vector3 lossyScale => mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale);
 
     public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-    public Vector3 right => rotation * Vector3.right;
-    public Vector3 up => rotation * Vector3.up;
 
     public Vector3 TransformPoint(Vector3 p)
     {
@@ -56,9 +52,6 @@ public class Transform : Component, IEnumerable
         if (relativeTo == Space.Self) mLocalRotation = mLocalRotation * q;
         else rotation = q * rotation;
     }
-    public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
-    public void LookAt(Transform target) => LookAt(target.position);
-    public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 
     public Transform parent { get => mParent; set => SetParent(value, true); }
     public void SetParent(Transform p) => SetParent(p, true);
@@ -84,8 +77,6 @@ public class Transform : Component, IEnumerable
         for (Transform t = this; t != null; t = t.mParent) if (t == parent) return true;
         return false;
     }
-    public int childCount => mChildren.Count;
-    public Transform GetChild(int index) => mChildren[index];
     public IEnumerator GetEnumerator() => mChildren.ToArray().GetEnumerator();
     /// <summary>Child by name, or by a path "a/b" of names.</summary>
     public Transform Find(string path)
@@ -120,12 +111,6 @@ public class RectTransform : Transform
     public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
     public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
     public Vector2 sizeDelta { get; set; }
-    /// <summary>The local position's x and y (anchors taken as the reference point).</summary>
-    public Vector2 anchoredPosition
-    {
-        get => localPosition;
-        set => localPosition = new Vector3(value.x, value.y, localPosition.z);
-    }
     /// <summary>Size is sizeDelta plus the anchors' share of the parent rect; origin at the pivot.</summary>
     public Rect rect
     {

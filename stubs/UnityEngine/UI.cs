@@ -15,8 +15,6 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 }
 
 namespace UnityEngine.EventSystems
@@ -35,15 +33,12 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public class PointerEventData : BaseEventData
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
-        public Vector2 scrollDelta { get; set; }
         public GameObject pointerPress { get; set; }
     }
 }
@@ -56,8 +51,6 @@ namespace UnityEngine.UI
     {
         public Color color { get; set; } = Color.white;
         public virtual Material material { get; set; }
-        public bool raycastTarget { get; set; } = true;
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public class MaskableGraphic : Graphic { }
@@ -65,7 +58,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
@@ -74,14 +66,12 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         /// <summary>Shown instead of sprite while set.</summary>
         public Sprite overrideSprite { get => mOverrideSprite != null ? mOverrideSprite : sprite; set => mOverrideSprite = value; }
-        public float fillAmount { get; set; } = 1;
         /// <summary>Placeholder sprites have no pixel size: nothing to match.</summary>
         public void SetNativeSize() { }
     }
 
     public class RawImage : MaskableGraphic
     {
-        public Texture texture { get; set; }
     }
 
     public class Slider : UIBehaviour
@@ -90,35 +80,23 @@ namespace UnityEngine.UI
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1;
         public float value { get => mValue; set => mValue = Mathf.Clamp(value, minValue, maxValue); }
-        public float normalizedValue => maxValue == minValue ? 0 : (mValue - minValue) / (maxValue - minValue);
     }
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
         public Vector2 velocity { get; set; }
         public float horizontalNormalizedPosition { get; set; }
         public float verticalNormalizedPosition { get; set; }
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 
     public class InputField : UIBehaviour
     {
-        public string text { get; set; } = "";
         public TouchScreenKeyboardType keyboardType { get; set; }
-        public int characterLimit { get; set; }
     }
 
     public class LayoutElement : UIBehaviour
     {
         public float minWidth { get; set; } = -1;
-        public float minHeight { get; set; } = -1;
-        public float preferredWidth { get; set; } = -1;
-        public float preferredHeight { get; set; } = -1;
-        public float flexibleWidth { get; set; } = -1;
-        public float flexibleHeight { get; set; } = -1;
     }
 
     public class LayoutGroup : UIBehaviour
