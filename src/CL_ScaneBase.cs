@@ -301,7 +301,7 @@ public abstract class CL_ScaneBase : CameraLogic
 
     protected virtual void DashFOV(Role r, float deltaTime)
     {
-        float f = GameData.Instance.DashTime > 0f ? mMinFOV : mMinFOV;
+        float f = GameData.Instance.DashTime > 0f ? mMaxFOV : mMinFOV;
         // t = deltaTime * mFollowFOVSpeed, 4 by default, and Lerp clamps it at 1.
         mAttachCamera.pCamera.fieldOfView = Mathf.Lerp(mAttachCamera.pCamera.fieldOfView, f, deltaTime * mFollowFOVSpeed);
     }

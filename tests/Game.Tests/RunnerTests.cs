@@ -202,10 +202,16 @@ public class RunnerTests
             role.Shield();
             Assert.False(GameData.Instance.IsShield);
 
-            TestGame.Frames(155);
+            // The view widens toward 75 while dashing and narrows back to 60 after.
+            Camera cam = CameraManager.Instance.pMainCamera.pCamera;
+            TestGame.Frames(50);
+            Assert.True(cam.fieldOfView > 74f, "field of view " + cam.fieldOfView);
+            TestGame.Frames(105);
             Assert.Equal(0f, GameData.Instance.DashTime);
             Assert.False(role.AnimStateCheck(5));
             Assert.Equal(10f, role.pCurSpeed);
+            TestGame.Frames(150);
+            Assert.Equal(60f, cam.fieldOfView, 3);
         }
         finally
         {
