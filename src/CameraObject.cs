@@ -112,8 +112,8 @@ public abstract class CameraObject : ObjectBase
     }
 
     /// <summary>
-    /// Returns the listed logic for the type if there is one; otherwise builds one. Types outside
-    /// the switch give null.
+    /// Returns the listed logic for the type if there is one; otherwise builds one and lists it.
+    /// Types outside the switch give null.
     /// </summary>
     protected CameraLogic GetCameraLogic(ECamLogicType logicType)
     {
@@ -174,6 +174,11 @@ public abstract class CameraObject : ObjectBase
                 newLogic.Init();
             }
             break;
+        }
+
+        if (newLogic != null)
+        {
+            mLogicList.Add(newLogic);
         }
 
         return newLogic;

@@ -90,6 +90,8 @@ public class CameraTests
             TestGame.Frames(1);
             Cam.ReActiveCurrentLogic();
             Assert.Equal(role.GetPos().z - 10f, Cam.pCamera.transform.position.z, 3);
+            // The normal logic is kept for the next switch: put its table back.
+            param.maxDistance = 7f;
         }
         finally
         {

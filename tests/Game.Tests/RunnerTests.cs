@@ -101,6 +101,34 @@ public class RunnerTests
     }
 
     [Fact]
+    public void CameraKeepsTheLaneOffsetAfterASwitchAwayAndBack()
+    {
+        float[] rotation = CameraParam.rotation, xLocation = CameraParam.xLocation;
+        CameraParam.rotation = new float[] { -10f, 0f, 10f };
+        CameraParam.xLocation = new float[] { -2f, 0f, 2f };
+        Role role = StartRun();
+        MainCameraObject cam = CameraManager.Instance.pMainCamera;
+        try
+        {
+            Swipe(-200, 0);
+            cam.ResetLogic(ECamLogicType.Fly);
+            cam.ResetLogic(ECamLogicType.Normal);
+            TestGame.Frames(30);
+            Assert.Equal(role.GetPos().x - 2f, cam.pCamera.transform.position.x, 3);
+            Assert.True(cam.pCamera.transform.forward.x < -0.1f, "yawed left: " + cam.pCamera.transform.forward);
+        }
+        finally
+        {
+            CameraParam.rotation = rotation;
+            CameraParam.xLocation = xLocation;
+            // The normal logic is kept: put it back on lane 0's offset.
+            cam.ResetLogic(ECamLogicType.Normal);
+            cam.GetCameraLogic<CL_Normal>().UpdateRotationAndLocation(0);
+            EndRun();
+        }
+    }
+
+    [Fact]
     public void SteeringRefusalsAndSideWalls()
     {
         Role role = StartRun();
