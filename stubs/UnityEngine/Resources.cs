@@ -231,7 +231,7 @@ static class Serial
         {
             case null: return null;
             case Object o: return map.TryGetValue(o, out Object m) ? m : o;
-            case string _: case ValueType _: return v;
+            case string _: return v;
             case Array a:
                 Array arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                 for (int i = 0; i < a.Length; i++) { object x = CopyValue(a.GetValue(i), map, depth); if (x != Skip) arr.SetValue(x, i); }
@@ -246,7 +246,7 @@ static class Serial
                 return dict;
         }
         Type t = v.GetType();
-        if (depth >= 10 || !t.IsDefined(typeof(SerializableAttribute), false) || t.Namespace != null && t.Namespace.StartsWith("System")) return Skip;
+        if (depth >= 10 || !t.IsDefined(typeof(SerializableAttribute), false) || t.Namespace != null && t.Namespace.StartsWith("System")) return v is ValueType ? v : Skip;
         object copy = Activator.CreateInstance(t, true);
         CopyFields(v, copy, map, depth + 1);
         return copy;

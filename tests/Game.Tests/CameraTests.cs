@@ -214,6 +214,16 @@ public class CameraTests
         Assert.Equal(2, lit.lightmapIndex);
         Assert.Equal(new Vector4(0.5f, 0.5f, 0.25f, 0), lit.lightmapScaleOffset);
         Assert.Equal(-1, unlit.lightmapIndex);
+
+        // A copy restores the saved values on its own renderer in Awake; the original keeps its own.
+        lit.lightmapIndex = 0;
+        lit.lightmapScaleOffset = Vector4.zero;
+        GameObject copy = UnityEngine.Object.Instantiate(go);
+        MeshRenderer copyLit = copy.transform.Find("Lit").GetComponent<MeshRenderer>();
+        Assert.Equal(2, copyLit.lightmapIndex);
+        Assert.Equal(new Vector4(0.5f, 0.5f, 0.25f, 0), copyLit.lightmapScaleOffset);
+        Assert.Equal(0, lit.lightmapIndex);
+        UnityEngine.Object.Destroy(copy);
         UnityEngine.Object.Destroy(go);
         TestGame.Frames(1);
     }
