@@ -32,7 +32,7 @@ public class PrefabsCollection : MonoBehaviour
             }
             catch
             {
-                Logger.Error("error in  " + itemPrefabs[i].name);
+                Logger.Error("error in item " + i);
             }
         }
         return null;

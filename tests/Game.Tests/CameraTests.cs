@@ -236,6 +236,8 @@ public class CameraTests
         PrefabsCollection pc = go.AddComponent<PrefabsCollection>();
         Transform coin = new GameObject("Coin").transform;
         Transform road = new GameObject("Road").transform;
+        // A missing entry is skipped and the lookup goes on.
+        pc.itemPrefabs.Add(null);
         pc.itemPrefabs.Add(coin);
         pc.roadprefabs.Add(road);
 
