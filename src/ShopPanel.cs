@@ -163,8 +163,16 @@ public class ShopPanel : UIBoxBase, IScrollHandler
 
     void CacheGoodsItems()
     {
-        // The ID list is cleared before InitGoodsItem rebuilds the cards from it.
+        // The ID list is refilled with the rows of the shown tab's type before InitGoodsItem
+        // rebuilds the cards from it.
         onShowGoods.Clear();
+        foreach(Shopdata goods in ConfigDataT<Shopdata>.dataMap.Values)
+        {
+            if(goods.type == (int)onShowPage)
+            {
+                onShowGoods.Add(goods.id);
+            }
+        }
         InitGoodsItem(onShowGoods);
     }
 
