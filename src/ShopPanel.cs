@@ -365,6 +365,15 @@ public class ShopPanel : UIBoxBase, IScrollHandler
 
         void OnBuyGoodsClick(GameObject go)
         {
+            // A money card is ordered under its own id; onPurchaseSuccessed grants the paid answer.
+            if(ConfigDataT<Shopdata>.dataMap[id].costItem == 10045)
+            {
+                PurchaseManager.Instance.OrderItem(id);
+            }
+            else if(PayCost())
+            {
+                SendGoods();
+            }
         }
 
         bool PayCost()
@@ -567,6 +576,10 @@ public class ShopPanel : UIBoxBase, IScrollHandler
         #region OverrideIPurchase
         public void onPurchaseSuccessed(int type)
         {
+            if(type == id)
+            {
+                SendGoods();
+            }
         }
 
         public void onPurchaseFailed()
