@@ -142,6 +142,11 @@ public class FirePackagePanel : UIBoxBase, IPurchase
     }
     public void onPurchaseSuccessed(int type)
     {
+        if (type == GConOB.ppInfo.payAction)
+        {
+            GameFinishPackageSendCoods();
+            GConOB.ShowTime = Timer.CreateTimer(GConOB.showTime, ShowTimeAction, null);
+        }
     }
 
     void AutoHide(ParamTable pt)

@@ -117,6 +117,11 @@ public class GameFinishPackagePanel:UIBoxBase,IPurchase
     }
     public void onPurchaseSuccessed(int type)
     {
+        if (type ==GConOB.ppInfo.payAction)
+        {
+            GameFinishPackageSendCoods ();
+            GConOB.ShowTime =Timer .CreateTimer (GConOB.showTime ,ShowTimeAction ,null );
+        }
     }
     public void onPurchaseFailed()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// What the offer pages share: their widgets and effect transforms, the payment info they were
-/// opened with, the click guard and the timer that hides a claimed free box.
+/// opened with, the click guard and the timer that hides a claimed or paid box.
 /// </summary>
 public class GiftControlObject
 {
@@ -38,7 +38,7 @@ public class GiftControlObject
     /// </summary>
     public bool SureClick { get; set; }
     /// <summary>
-    /// Seconds a claimed free box stays before ShowTime hides it.
+    /// Seconds a claimed or paid box stays before ShowTime hides it.
     /// </summary>
     public float showTime = 1f;
     public Timer ShowTime { get; set; }

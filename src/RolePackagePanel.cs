@@ -212,7 +212,10 @@ public class RolePackagePanel : UIBoxBase, IPurchase
     #region PurchaseCallBack
     public void onPurchaseSuccessed(int type)
     {
-
+        if (type == GConOB.ppInfo.payAction)
+        {
+            RolePackageSendCoods();
+        }
     }
 
     public void onPurchaseFailed()
