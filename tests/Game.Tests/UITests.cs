@@ -13,6 +13,16 @@ public class UITests
     static string TextOf(UIBoxBase page, string path) => Child(page, path).GetComponent<Text>().text;
     static void Click(UIBoxBase page, string path) => Host.Click(Child(page, path));
 
+    static string Cards(ShopPanel shop)
+    {
+        var names = new List<string>();
+        foreach (Transform card in shop.transform.Find("Board/ShopScroll/Content"))
+        {
+            if (card.gameObject.activeSelf) names.Add(card.name);
+        }
+        return string.Join(",", names);
+    }
+
     [Fact]
     public void CommonPanel_RefreshesOnDataChangeOnlyWhileShownAndOpensShopTabs()
     {
@@ -47,17 +57,62 @@ public class UITests
         ShopPanel shop = GS.CreateAndGetUIPage<ShopPanel>(EnumDataDef.ShopPage.Gold, common);
         shop.Show();
         Assert.Equal("PageOn", Child(shop, "Board/GoldPage").GetComponent<Image>().sprite.name);
+        Assert.Equal("GoodsItem201", Cards(shop));
         Assert.False(Child(shop, "LeftBtn").activeSelf);
         Assert.False(Child(shop, "RightBtn").activeSelf);
 
         Click(shop, "Board/GiftPage");
         Assert.Equal("PageOn", Child(shop, "Board/GiftPage").GetComponent<Image>().sprite.name);
         Assert.Equal("PageNormal", Child(shop, "Board/GoldPage").GetComponent<Image>().sprite.name);
+        // The free pass rewards 101 and 102 (type 0) stay out of every tab.
+        Assert.Equal("GoodsItem103,GoodsItem104", Cards(shop));
+        Click(shop, "Board/PhysicPage");
+        Assert.Equal("GoodsItem301", Cards(shop));
+        Click(shop, "Board/DiamondPage");
+        Assert.Equal("GoodsItem401", Cards(shop));
 
         Click(shop, "Board/CloseBtn");
         Assert.False(shop.pIsShow);
         Assert.True(common.pIsShow);
         common.Hide();
+    }
+
+    [Fact]
+    public void ShopPanel_BuysWithDiamondsRefusesTooFewAndOrdersAMoneyCardUnpaid()
+    {
+        TestGame.Boot();
+        int gold = Player.PropDataInfo[PlayerData.GOLD_ID], diamond = Player.PropDataInfo[PlayerData.DIAMOND_ID];
+        CommonPanel common = GS.CreateAndGetUIPage<CommonPanel>();
+        common.Show();
+        Click(common, "BarInfo/GoldBtn");
+        ShopPanel shop = GS.GetUIPage<ShopPanel>();
+        Player.PropDataInfo[PlayerData.DIAMOND_ID] = 15;
+
+        // Card 201 gives 1000 gold for 10 diamonds.
+        Click(shop, "Board/ShopScroll/Content/GoodsItem201/CostBtn");
+        Assert.Equal(gold + 1000, Player.PropDataInfo[PlayerData.GOLD_ID]);
+        Assert.Equal(5, Player.PropDataInfo[PlayerData.DIAMOND_ID]);
+        DLGetPropPanel popup = GS.GetUIPage<DLGetPropPanel>();
+        Assert.True(popup.pIsShow);
+        Assert.Equal("1000", TextOf(popup, "Content/InfoList/ContextInfo0/Text"));
+        Click(popup, "Content/BtnSure");
+
+        Click(shop, "Board/ShopScroll/Content/GoodsItem201/CostBtn");
+        Assert.Equal(gold + 1000, Player.PropDataInfo[PlayerData.GOLD_ID]);
+        Assert.Equal(5, Player.PropDataInfo[PlayerData.DIAMOND_ID]);
+        Assert.False(popup.pIsShow);
+
+        // Card 401 gives 60 diamonds for money: the store answers unpaid.
+        Click(shop, "Board/DiamondPage");
+        Click(shop, "Board/ShopScroll/Content/GoodsItem401/CostBtn");
+        Assert.Equal(5, Player.PropDataInfo[PlayerData.DIAMOND_ID]);
+        Assert.False(popup.pIsShow);
+
+        shop.Hide();
+        common.Hide();
+        Player.PropDataInfo[PlayerData.GOLD_ID] = gold;
+        Player.PropDataInfo[PlayerData.DIAMOND_ID] = diamond;
+        DataCenter.Instance.PlayerData = Player;
     }
 
     [Fact]
