@@ -61,7 +61,7 @@ public class GiftTests
     }
 
     [Fact]
-    public void UnpaidOrderReachesOnPurchaseFailedAndReenablesTheSureButton()
+    public void OfferGrantsOnlyAPaidOrderOnceAndReenablesTheSureButtonAfterAFailure()
     {
         Keeping(() =>
         {
@@ -69,19 +69,28 @@ public class GiftTests
             PurchaseManager.Instance.RegisterNotify(listener);
             FirePackagePanel page = GS.CreateAndGetUIPage<FirePackagePanel>(new PackagePaymentInfo { ShopID = 103, payAction = 7 });
             page.Show();
+            int gold = Count(10041);
             try
             {
                 Click(page, "SureBtn");
                 Click(page, "SureBtn");
                 // Each order was answered unpaid, and the failure let the next click order again.
                 Assert.Equal(2, listener.Failed);
+                Assert.Equal(gold, Count(10041));
 
                 Store.BillingStore.Paid = true;
                 Click(page, "SureBtn");
                 Click(page, "SureBtn");
                 // A paid order leaves the button blocked for the rest of this showing.
                 Assert.Equal(new List<int> { 7 }, listener.Paid);
+                // Row 103 grants row 104's items, then the page hides after its show time.
+                Assert.Equal(gold + 500, Count(10041));
+                TestGame.Frames(60);
+                Assert.False(page.pIsShow);
+                Assert.True(GS.GetUIPage<DLGetPropPanel>().pIsShow);
+                GS.GetUIPage<DLGetPropPanel>().Hide();
 
+                page.Show();
                 Click(page, "CancelBtn");
                 Assert.False(page.pIsShow);
                 PurchaseManager.Instance.UnRegisterNotify(listener);
