@@ -425,6 +425,8 @@ public class EndlessPanel :UIBoxBase
     private void OnCklickStart(GameObject go)
     {
         // Switches to the GSEndless game state.
+        Hide();
+        GameStateManager.Instance.pCurrentGS.GetUIPage<CommonPanel>().Hide();
         GameStateManager.Instance.ChangeGS<GSEndless>();
     }
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds at most one active EnvironmentBackground; each successful CreateEnvironment call replaces
-/// the reference in mEB.
+/// Holds at most one active EnvironmentBackground; each successful CreateEnvironment call releases
+/// the one in mEB and replaces it.
 /// </summary>
 public class EnvironmentManager : SystemBase
 {
@@ -45,6 +45,7 @@ public class EnvironmentManager : SystemBase
             return;
         }
 
+        ReleaseEnvironment();
         mEB = new EnvironmentBackground();
         mEB.SetData(data);
         mEB.Init();

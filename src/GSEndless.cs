@@ -1,7 +1,8 @@
 /// <summary>
 /// The endless run: the endless road with the running role at its start at the pass's speed, the main camera on the
-/// normal follow logic and the game panel. Leaving it releases role, road and environment, and
-/// takes the camera off the role first (its logic would make a new running role).
+/// normal follow logic, the environment background and the game panel. Leaving it releases role, road and
+/// environment, and takes the camera off the role first (its logic would make a new running role). GSGame runs
+/// the normal road the same way.
 /// </summary>
 public class GSEndless : GameState
 {
@@ -11,13 +12,22 @@ public class GSEndless : GameState
         mGameState = EGameState.GSEndless;
     }
 
+    /// <summary>
+    /// The road this run is on.
+    /// </summary>
+    protected virtual CreateSectionManager pRoad
+    {
+        get { return CreateEndlessSectionManager.Instance; }
+    }
+
     protected override void OnActivity()
     {
         base.OnActivity();
         GameData.Instance.Init();
-        CreateEndlessSectionManager.Instance.CreateGameScene();
+        pRoad.CreateGameScene();
+        EnvironmentManager.Instance.CreateEnvironment(LevelConfig.Instance.GetTypeData(1));
         Role role = RoleService.Instance.GetRunningRole();
-        role.SetPos(CreateEndlessSectionManager.Instance.pStartPoint);
+        role.SetPos(pRoad.pStartPoint);
         // The run's speed comes from the current pass, as the battle reads it in either mode.
         role.pCurSpeed = ConfigDataT<PassData>.dataMap[DataCenter.Instance.PassData.curGamePass].RunRate;
         CameraManager.Instance.pMainCamera.ResetLogic(ECamLogicType.Normal);
@@ -30,19 +40,19 @@ public class GSEndless : GameState
         GetUIPage<DLGamePanel>().Hide();
         CameraManager.Instance.pMainCamera.DetachCameraLogic();
         RoleService.Instance.ClearRole();
-        CreateEndlessSectionManager.Instance.ExitGameScene();
+        pRoad.ExitGameScene();
         EnvironmentManager.Instance.ReleaseEnvironment();
     }
 
     protected override void OnGameStateUpdate(float deltaTime)
     {
         base.OnGameStateUpdate(deltaTime);
-        CreateEndlessSectionManager.Instance.Update(deltaTime);
+        pRoad.Update(deltaTime);
     }
 
     protected override void OnGameStateLateUpdate(float deltaTime)
     {
         base.OnGameStateLateUpdate(deltaTime);
-        CreateEndlessSectionManager.Instance.LateUpdate(deltaTime);
+        pRoad.LateUpdate(deltaTime);
     }
 }

@@ -188,6 +188,7 @@ public class GameData : MonoBehaviour
 
         IsPlaying = true;
         IsWin = false;
+        WinStop = false;
         IsLose = false;
 
         GainPropCtn = new Dictionary<int, int>();
@@ -360,13 +361,14 @@ public class GameData : MonoBehaviour
 
         // The win happens once the role is 4 units past the end point: an end at 500 and a role at
         // 504 give Distance -4 and EndDistance 0. The IsWin check makes Win fire once per run;
-        // Init clears the flag.
+        // Init clears the flag. The win stops the run: the role stops at the end (WinStop).
         EndDistance = Distance + 4.0f;
         if (EndDistance <= 0.0f)
         {
             if (!IsWin)
             {
                 Instance.IsWin = true;
+                WinStop = true;
                 RoleService.Instance.GetRunningRole().Win();
                 IsWin = true;
             }

@@ -96,6 +96,10 @@ public class PassInfoPanel : UIBoxBase
         curPassID = DataCenter.Instance.PassData.curGamePass;
 
         DLPassSelectPanel DLPsPanel = GameStateManager.Instance.pCurrentGS.GetUIPage<DLPassSelectPanel>();
+        if (null != DLPsPanel)
+        {
+            DLPsPanel.Hide();
+        }
 
         List<int> levelModes = new List<int>();
 
@@ -189,6 +193,9 @@ public class PassInfoPanel : UIBoxBase
 
     void OnStartGame(GameObject go)
     {
+        Hide();
+        GameStateManager.Instance.pCurrentGS.GetUIPage<CommonPanel>().Hide();
+        GameStateManager.Instance.ChangeGS<GSGame>();
     }
 
     void OnGameInsideQuitConfirm(GameObject go)
@@ -222,6 +229,7 @@ public class PassInfoPanel : UIBoxBase
     {
         base.OnHide();
         GameStateManager.Instance.pCurrentGS.GetUIPage<CommonPanel>();
+        RemoveDynamicElements(true);
         IdlesUnit.ReleaseSourse();
 
     }

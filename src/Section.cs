@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One stretch of road: its ground piece (Prefabs/Road/Road, LENGTH long from the start point) and
-/// the items of one road group, each spawned by id and placed from the start point.
+/// One stretch of road: its ground piece (Prefabs/Road/Road, LENGTH long from the start point; its
+/// ground runs 6 on, so the last piece holds a role that wins 4 past the road's end) and the items
+/// of one road group, each spawned by id and placed from the start point.
 /// </summary>
 public class Section
 {

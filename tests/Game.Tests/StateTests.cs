@@ -63,8 +63,11 @@ public class StateTests
     {
         TestGame.Boot();
         int pass = SetPass(1);
-        GameStateManager.Instance.ChangeGS<GSEndless>();
+        EndlessPanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<EndlessPanel>();
+        panel.Show();
+        Host.Click(panel.transform.Find("StartBtn").gameObject);
         GameState gs = GameStateManager.Instance.pCurrentGS;
+        Assert.False(panel.pIsShow || gs.GetUIPage<CommonPanel>().pIsShow);
         Assert.Equal(EGameState.GSEndless, gs.pGameState);
         Assert.Equal(EGameMode.EndlessGame, gs.pGameMode);
         Assert.True(gs.GetUIPage<DLGamePanel>().pIsShow);
@@ -77,6 +80,63 @@ public class StateTests
         Assert.Equal(EGameState.GSMain, gs.pGameState);
         Assert.True(gs.GetUIPage<MainPanel>().pIsShow);
         Assert.False(gs.GetUIPage<DLGamePanel>().pIsShow);
+        BackToStart();
+        SetPass(pass);
+    }
+
+    [Fact]
+    public void PassMap_AnUnlockedPassStartsTheNormalRunAtItsSpeedALockedOneOpensNothing()
+    {
+        TestGame.Boot();
+        int pass = SetPass(1), guide = DataCenter.Instance.PlayerData.GuideGroup[2];
+        DataCenter.Instance.PlayerData.GuideGroup[2] = 0;
+        DataCenter.Instance.PassData.PassInfo[2] = 0;
+        DLPassSelectPanel map = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLPassSelectPanel>();
+        map.Show();
+        Host.Click(map.transform.Find("PassItem3").gameObject);
+        Assert.Equal(1, DataCenter.Instance.PassData.curGamePass);
+        Assert.True(map.pIsShow);
+
+        Host.Click(map.transform.Find("PassItem2").gameObject);
+        Assert.Equal(2, DataCenter.Instance.PassData.curGamePass);
+        Assert.False(map.pIsShow);
+        PassInfoPanel info = GameStateManager.Instance.pCurrentGS.GetUIPage<PassInfoPanel>();
+        Assert.True(info.pIsShow);
+        Host.Click(info.transform.Find("DetailBoard/StartBtn").gameObject);
+        Assert.Contains(8, DataCenter.Instance.PlayerData.FinishedGuides);
+        GameState gs = GameStateManager.Instance.pCurrentGS;
+        Assert.Equal(EGameState.GSGame, gs.pGameState);
+        Assert.Equal(EGameMode.NormalGame, gs.pGameMode);
+        Assert.Equal("GameScreen", GameSceneManager.Instance.GetCurrentSceneName());
+        Assert.False(info.pIsShow || gs.GetUIPage<CommonPanel>().pIsShow);
+        Assert.True(gs.GetUIPage<DLGamePanel>().pIsShow);
+        TestGame.Frames(10);
+        Role role = RoleService.Instance.GetRunningRole();
+        Assert.Equal(22f, role.pCurSpeed);
+        Assert.Equal(22f * 0.2f, role.GetPos().z, 1);
+
+        DataCenter.Instance.PlayerData.FinishedGuides.Remove(8);
+        DataCenter.Instance.PlayerData.GuideGroup[2] = guide;
+        DataCenter.Instance.PassData.PassInfo[2] = -1;
+        BackToStart();
+        SetPass(pass);
+    }
+
+    [Fact]
+    public void NormalRun_WinsAtTheRoadsEndAndTheRoleStopsOnTheRoad()
+    {
+        TestGame.Boot();
+        int pass = SetPass(1);
+        GameStateManager.Instance.ChangeGS<GSGame>();
+        Role role = RoleService.Instance.GetRunningRole();
+        role.SetPos(new Vector3(0, 0, CreateSectionManager.Instance.pEndPoint.z - 2));
+        TestGame.Frames(30);
+        Assert.True(GameData.Instance.IsWin);
+        Vector3 pos = role.GetPos();
+        TestGame.Frames(30);
+        Assert.Equal(pos, role.GetPos());
+        Assert.Equal(0f, pos.y, 3);
+        GameData.Instance.IsWin = GameData.Instance.WinStop = false;
         BackToStart();
         SetPass(pass);
     }
@@ -157,7 +217,7 @@ public class StateTests
     }
 
     /// <summary>
-    /// Back to GSMy as the start left it: its scene loads again, the main camera is off.
+    /// Back to GSMy as the start left it: its scene loads again, the main camera is off, no run plays.
     /// </summary>
     private static void BackToStart()
     {
@@ -169,5 +229,6 @@ public class StateTests
         TestGame.Frames(2);
         CameraManager.Instance.pMainCamera.pCamera.enabled = false;
         ScreenEffectManager.Instance.ReleaseScreenEffect();
+        GameData.Instance.IsPlaying = false;
     }
 }

@@ -205,46 +205,33 @@ public class UITests
     }
 
     [Fact]
-    public void PassInfoPanel_ShowsThePassRunsTheSecondPassGuideAndBacksToPassItems()
+    public void PassInfoPanel_ShowsThePassOnceAndBacksToThePassMap()
     {
         TestGame.Boot();
         int pass = DataCenter.Instance.PassData.curGamePass, guide = Player.GuideGroup[2];
         DataCenter.Instance.PassData.curGamePass = 1;
-        Player.GuideGroup[2] = 0;
+        Player.GuideGroup[2] = 1;
         PassInfoPanel info = GS.CreateAndGetUIPage<PassInfoPanel>();
         info.Show();
-        Assert.False(Child(info, "Finger").activeSelf);
+        info.Hide();
+        GS.GetUIPage<CommonPanel>().Hide();
+        info.Show();
+        Assert.True(Child(info, "Finger").activeSelf);
         Assert.Equal("Collect 100 gold", TextOf(info, "DetailBoard/Goals/GoalItem1/Text"));
         Assert.NotNull(Child(info, "DetailBoard/Goals/GoalItem2"));
+        Assert.Equal(4, info.GetComponentsInChildren<GoalItem>(true).Length);
         Assert.Equal("12", TextOf(info, "IdleBoard/PowerUp/ScorIncValue"));
-
-        Click(info, "DetailBoard/StartBtn");
-        Assert.Equal(1, Player.GuideGroup[2]);
-        Assert.Contains(8, Player.FinishedGuides);
 
         Click(info, "BackBtn");
         Assert.False(info.pIsShow);
         DLPassSelectPanel select = GS.GetUIPage<DLPassSelectPanel>();
         Assert.True(select.pIsShow);
-        UIPassItem item = Child(select, "PassItem1").GetComponent<UIPassItem>();
-        GameObject clicked = null;
-        item.OnPassItemClick = go => clicked = go;
-        item.passId = 2;
-        item.state = 2;
-        item.SetPassUI();
-        Assert.Equal("2", TextOf(select, "PassItem1/PassNum"));
-        Assert.True(Child(select, "PassItem1/Star2").activeSelf);
-        Assert.False(Child(select, "PassItem1/Star3").activeSelf);
-        Assert.False(Child(select, "PassItem1/LockImg").activeSelf);
-        item.state = -1;
-        item.SetPassUI();
-        Assert.True(Child(select, "PassItem1/LockImg").activeSelf);
-        Assert.False(Child(select, "PassItem1/StarBg").activeSelf);
-        Click(select, "PassItem1");
-        Assert.Same(item.gameObject, clicked);
+        Assert.Equal("2", TextOf(select, "PassItem2/PassNum"));
+        Assert.False(Child(select, "PassItem1/Star1").activeSelf);
+        Assert.True(Child(select, "PassItem1/StarBg").activeSelf);
+        Assert.True(Child(select, "PassItem3/LockImg").activeSelf);
         select.Hide();
         GS.GetUIPage<CommonPanel>().Hide();
-        Player.FinishedGuides.Remove(8);
         Player.GuideGroup[2] = guide;
         DataCenter.Instance.PlayerData = Player;
         DataCenter.Instance.PassData.curGamePass = pass;
