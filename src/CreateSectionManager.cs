@@ -106,6 +106,14 @@ public class CreateSectionManager
         }
     }
 
+    public void ShowSectionRoad()
+    {
+        foreach (Section section in mSections)
+        {
+            section.Show();
+        }
+    }
+
     /// <summary>
     /// The nearest point where the role can stand: its lane (-1..1, 5 apart) on the ground, at its z
     /// kept within the road.

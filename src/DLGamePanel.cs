@@ -1,6 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// The run's page: the score and gold of the run, each popping when it grows, and the countdown
-/// that resumes the run after a pause.
+/// The run's page: the score and gold of the run, each popping when it grows, the pause button and
+/// the countdown that resumes the run after a pause.
 /// </summary>
 public class DLGamePanel : UIBoxBase
 {
@@ -12,6 +14,13 @@ public class DLGamePanel : UIBoxBase
         base.OnCreate();
         mScore = GetElement<UIText>("Score");
         mGold = GetElement<UIText>("Gold");
+        GetElement<UIButton>("PauseBtn").OnBindEventClick(OnPause);
+    }
+
+    void OnPause(GameObject go)
+    {
+        base.OnButtonClick(go);
+        GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<PausePanel>().Show();
     }
 
     void LateUpdate()

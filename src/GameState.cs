@@ -47,6 +47,14 @@ public abstract class GameState
         OnDeactivity();
     }
 
+    /// <summary>
+    /// A kept state that PopSwitchGS returns to goes on here.
+    /// </summary>
+    public void Resume()
+    {
+        OnResume();
+    }
+
     public void GameStateUpdate(float deltaTime)
     {
         OnGameStateUpdate(deltaTime);
@@ -77,6 +85,10 @@ public abstract class GameState
     }
 
     protected virtual void OnDeactivity()
+    {
+    }
+
+    protected virtual void OnResume()
     {
     }
 

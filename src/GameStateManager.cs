@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds the current game state. SwitchGS enters a state in the same scene: the state the game
 /// was in when the switching began is kept (not left) and PopSwitchGS returns to it, where it
-/// goes on; a state switched from in between is left. ChangeGS leaves every state and jumps to a
+/// goes on (Resume); a state switched from in between is left. ChangeGS leaves every state and jumps to a
 /// new one.
 /// </summary>
 public class GameStateManager
@@ -53,6 +53,7 @@ public class GameStateManager
         mCurrentGS.Deactivity();
         mCurrentGS = mKeptGS;
         mKeptGS = null;
+        mCurrentGS.Resume();
     }
 
     public void ChangeGS<T>() where T : GameState, new()

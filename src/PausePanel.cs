@@ -109,8 +109,21 @@ public class PausePanel : UIBoxBase
     }
 
 
+    /// <summary>
+    /// Starts the run again in the current mode.
+    /// </summary>
     public void RestartGame()
     {
+        Hide();
+        TimeManager.Instance.GameResume();
+        if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.NormalGame)
+        {
+            GameStateManager.Instance.ChangeGS<GSGame>();
+        }
+        else
+        {
+            GameStateManager.Instance.ChangeGS<GSEndless>();
+        }
     }
 
     void OnGameInsideQuitConfirm(GameObject go)
@@ -125,5 +138,6 @@ public class PausePanel : UIBoxBase
     {
         Hide();
         TimeManager.Instance.GameResume();
+        GameStateManager.Instance.ChangeGS<GSMain>();
     }
 }

@@ -71,6 +71,18 @@ public class Section
     }
 
     /// <summary>
+    /// Shows the ground and the items Hide left again.
+    /// </summary>
+    public void Show()
+    {
+        mRoad.SetActive(true);
+        foreach (ItemBase item in mItems)
+        {
+            item.Show();
+        }
+    }
+
+    /// <summary>
     /// Gives every item back to the pool and removes the ground.
     /// </summary>
     public void Destroy()

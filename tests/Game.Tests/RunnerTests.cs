@@ -277,10 +277,13 @@ public class RunnerTests
     }
 
     [Fact]
-    public void DeathAtZeroHpOpensTheRevivalPanel()
+    public void DeathAtZeroHpOpensTheRevivalPanelWhichRevivesOnceWithTheFreeRevival()
     {
         Role role = StartRun();
         DLReBornPanel panel = null;
+        var counts = DataCenter.Instance.PlayerData.DLPropDataInfo;
+        int free = counts[20011];
+        counts[20011] = 1;
         try
         {
             role.Magnet(MAGNET_ID);
@@ -297,16 +300,30 @@ public class RunnerTests
             panel = UIManager.Instance.GetUIPage<DLReBornPanel>();
             Assert.True(panel.pIsShow);
 
-            // An HP death revives on the spot.
-            role.Reborn();
-            Assert.False(GameData.Instance.IsLose);
+            // An HP death revives on the spot, with full HP, for the one free revival.
+            Host.Click(panel.transform.Find("ReBornBtn").gameObject);
+            Assert.False(panel.pIsShow || GameData.Instance.IsLose);
+            Assert.Equal(GameData.Instance.MaxHp, GameData.Instance.CurHp);
             Assert.True(role.RoleAnimator.GetBool("IsReborn"));
+            Assert.Equal(0, counts[20011]);
+            TestGame.Frames(60);
+            Assert.Equal(10f, role.pCurSpeed);
+
+            Assert.True(GameData.Instance.MinusHp(GameData.Instance.MaxHp));
+            TestGame.Frames((int)(wait / 0.02f) + 3);
+            Host.Click(panel.transform.Find("ReBornBtn").gameObject);
+            Assert.True(panel.pIsShow && GameData.Instance.IsLose);
+            Host.Click(panel.transform.Find("GiveUpBtn").gameObject);
+            Assert.False(panel.pIsShow);
+            Assert.True(UIManager.Instance.GetUIPage<DLFailurePanel>().pIsShow);
         }
         finally
         {
+            counts[20011] = free;
             if (panel != null)
             {
                 panel.Hide();
+                UIManager.Instance.GetUIPage<DLFailurePanel>()?.Hide();
             }
             ScreenEffectManager.Instance.ReleaseScreenEffect();
             EndRun();

@@ -7,14 +7,14 @@ public class StateTests
     const int TRANSIT_FRAMES = 72; // 1.44 s of 0.02 s frames, past the 1.4 s waits
 
     [Fact]
-    public void NormalRoundTrip_BattlesInNormalModeWinsOncePastTheEndAndPopsBack()
+    public void NormalRoundTrip_BattlesInNormalModeWinsOncePastTheEndAndTheRunGoesOn()
     {
         TestGame.Boot();
-        GameState start = GameStateManager.Instance.pCurrentGS;
         int pass = SetPass(1);
-        Transform cam = Camera.main.transform;
-        Vector3 camPos = cam.position;
-        Quaternion camRot = cam.rotation;
+        GameStateManager.Instance.ChangeGS<GSGame>();
+        GameState start = GameStateManager.Instance.pCurrentGS;
+        TestGame.Frames(10);
+        float leftZ = RoleService.Instance.GetRunningRole().GetPos().z;
 
         GameStateManager.Instance.SwitchGS(new GSG2B());
         Assert.Equal(10004, ScreenEffectManager.Instance.pEffectId);
@@ -29,10 +29,8 @@ public class StateTests
 
         TestGame.Frames(TRANSIT_FRAMES);
         Assert.Same(start, GameStateManager.Instance.pCurrentGS);
-        EnvironmentManager.Instance.CreateEnvironment(LevelConfig.Instance.GetTypeData(1));
-        cam.position = camPos;
-        cam.rotation = camRot;
-        ScreenEffectManager.Instance.ReleaseScreenEffect();
+        AssertTheRunGoesOn(leftZ);
+        BackToStart();
         SetPass(pass);
     }
 
@@ -43,6 +41,8 @@ public class StateTests
         int pass = SetPass(1);
         GameStateManager.Instance.ChangeGS<GSEndless>();
         GameState endless = GameStateManager.Instance.pCurrentGS;
+        TestGame.Frames(10);
+        float leftZ = RoleService.Instance.GetRunningRole().GetPos().z;
 
         GameData.Instance.ChangeSideX = 5f; // the run was in the right lane
         GameStateManager.Instance.SwitchGS(new GSE2B());
@@ -53,16 +53,16 @@ public class StateTests
 
         TestGame.Frames(TRANSIT_FRAMES);
         Assert.Same(endless, GameStateManager.Instance.pCurrentGS);
-        TestGame.Frames(1);
+        AssertTheRunGoesOn(leftZ);
         BackToStart();
         SetPass(pass);
     }
 
     [Fact]
-    public void EndlessAndMain_StartTheRunAndShowTheMainPanel()
+    public void EndlessAndMain_ANewSaveStartsTheRunAtTheFirstPassAndMainShowsItsPanel()
     {
         TestGame.Boot();
-        int pass = SetPass(1);
+        int pass = SetPass(0);
         EndlessPanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<EndlessPanel>();
         panel.Show();
         Host.Click(panel.transform.Find("StartBtn").gameObject);
@@ -72,6 +72,8 @@ public class StateTests
         Assert.Equal(EGameMode.EndlessGame, gs.pGameMode);
         Assert.True(gs.GetUIPage<DLGamePanel>().pIsShow);
         Assert.Equal(CreateEndlessSectionManager.Instance.pStartPoint, RoleService.Instance.GetRunningRole().GetPos());
+        Assert.Equal(1, DataCenter.Instance.PassData.curGamePass);
+        Assert.Equal(20f, RoleService.Instance.GetRunningRole().pCurSpeed);
         TestGame.Frames(5);
         Assert.True(RoleService.Instance.GetRunningRole().GetPos().z > CreateEndlessSectionManager.Instance.pStartPoint.z);
 
@@ -80,6 +82,33 @@ public class StateTests
         Assert.Equal(EGameState.GSMain, gs.pGameState);
         Assert.True(gs.GetUIPage<MainPanel>().pIsShow);
         Assert.False(gs.GetUIPage<DLGamePanel>().pIsShow);
+        BackToStart();
+        SetPass(pass);
+    }
+
+    [Fact]
+    public void Pause_RestartGivesANewRunAndHomeFromTheBattleReachesMain()
+    {
+        TestGame.Boot();
+        int pass = SetPass(1);
+        GameStateManager.Instance.ChangeGS<GSGame>();
+        GameState run = GameStateManager.Instance.pCurrentGS;
+        TestGame.Frames(10);
+        GameObject pauseBtn = run.GetUIPage<DLGamePanel>().transform.Find("PauseBtn").gameObject;
+        Host.Click(pauseBtn);
+        PausePanel pause = run.GetUIPage<PausePanel>();
+        Assert.True(pause.pIsShow && TimeManager.Instance.pIsPause);
+        Host.Click(pause.transform.Find("InfoList/RestartBtn").gameObject);
+        Assert.False(pause.pIsShow || TimeManager.Instance.pIsPause);
+        Assert.NotSame(run, Assert.IsType<GSGame>(GameStateManager.Instance.pCurrentGS));
+        Assert.Equal(0f, RoleService.Instance.GetRunningRole().GetPos().z);
+
+        GameStateManager.Instance.SwitchGS(new GSG2B());
+        ReachBattle(EGameMode.NormalGame);
+        Host.Click(pauseBtn);
+        Host.Click(pause.transform.Find("InfoList/BackMapBtn").gameObject);
+        Assert.False(TimeManager.Instance.pIsPause);
+        Assert.True(Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS).GetUIPage<MainPanel>().pIsShow);
         BackToStart();
         SetPass(pass);
     }
@@ -204,6 +233,21 @@ public class StateTests
         Assert.True(battle.IsWin);
         battle.CalDistance(endZ + 6);
         Assert.Same(next, GameStateManager.Instance.pCurrentGS);
+    }
+
+    /// <summary>
+    /// Popped back, the run goes on where it was left: the role runs mid-lane on the shown road at
+    /// pass 1's speed (0.4 a frame) with the camera behind it.
+    /// </summary>
+    private static void AssertTheRunGoesOn(float leftZ)
+    {
+        TestGame.Frames(20);
+        Vector3 pos = RoleService.Instance.GetRunningRole().GetPos();
+        Assert.Equal(0f, pos.x, 3);
+        Assert.Equal(0f, pos.y, 3);
+        Assert.InRange(pos.z, leftZ + 8f, leftZ + 9f);
+        float camZ = CameraManager.Instance.pMainCamera.pCamera.transform.position.z;
+        Assert.InRange(camZ, pos.z - 15f, pos.z);
     }
 
     /// <summary>
