@@ -40,15 +40,19 @@ public class CameraTests
         Assert.Null(Cam.pCameraLogic);
     }
 
-    /// <summary>A grounded role running forward on a layer-13 floor, followed by the normal logic.</summary>
+    /// <summary>
+    /// A grounded role running forward on a layer-13 floor, followed by the normal logic, in a fresh
+    /// run far enough before the road's end point not to win.
+    /// </summary>
     static (Role, GameObject) RunRole()
     {
+        GameData.Instance.Init();
         GameObject ground = new GameObject("CameraTests Ground");
         ground.layer = 13;
         ground.transform.position = new Vector3(0, -0.5f, 0);
         ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100000);
         Role role = RoleService.Instance.GetRunningRole();
-        role.SetPos(Vector3.zero);
+        role.SetPos(new Vector3(0, 0, CreateSectionManager.Instance.pEndPoint.z - 200f));
         role.pCurSpeed = 10f;
         Cam.ResetLogic(ECamLogicType.Normal);
         return (role, ground);
@@ -57,6 +61,7 @@ public class CameraTests
     static void StopRole(GameObject ground)
     {
         RoleService.Instance.ClearRole();
+        GameData.Instance.IsPlaying = false;
         UnityEngine.Object.Destroy(ground);
         ResetCamera();
         TestGame.Frames(1);
@@ -69,10 +74,11 @@ public class CameraTests
         var (role, ground) = RunRole();
         try
         {
+            float startZ = role.GetPos().z;
             TestGame.Frames(60);
             Vector3 r = role.GetPos();
             Vector3 c = Cam.pCamera.transform.position;
-            Assert.True(r.z > 5f, "the role runs forward");
+            Assert.True(r.z > startZ + 5f, "the role runs forward");
             Assert.True(c.z < r.z && c.y > r.y + 1f, "camera behind and above: " + c + " role " + r);
             Assert.Equal(60f, Cam.pCamera.fieldOfView, 3);
 
