@@ -40,38 +40,18 @@ public class CameraTests
         Assert.Null(Cam.pCameraLogic);
     }
 
-    /// <summary>
-    /// A grounded role running forward on a layer-13 floor, followed by the normal logic, in a fresh
-    /// run far enough before the road's end point not to win.
-    /// </summary>
-    static (Role, GameObject) RunRole()
+    /// <summary>The runner tests' run ended, and the camera put back as the start leaves it.</summary>
+    static void StopRole()
     {
-        GameData.Instance.Init();
-        GameObject ground = new GameObject("CameraTests Ground");
-        ground.layer = 13;
-        ground.transform.position = new Vector3(0, -0.5f, 0);
-        ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100000);
-        Role role = RoleService.Instance.GetRunningRole();
-        role.SetPos(new Vector3(0, 0, CreateSectionManager.Instance.pEndPoint.z - 200f));
-        role.pCurSpeed = 10f;
-        Cam.ResetLogic(ECamLogicType.Normal);
-        return (role, ground);
-    }
-
-    static void StopRole(GameObject ground)
-    {
-        RoleService.Instance.ClearRole();
-        GameData.Instance.IsPlaying = false;
-        UnityEngine.Object.Destroy(ground);
+        RunnerTests.EndRun();
         ResetCamera();
-        TestGame.Frames(1);
     }
 
     [Fact]
     public void FollowLogicTrailsRoleAndSnapsToRunPose()
     {
         TestGame.Boot();
-        var (role, ground) = RunRole();
+        Role role = RunnerTests.StartRun();
         try
         {
             float startZ = role.GetPos().z;
@@ -101,7 +81,7 @@ public class CameraTests
         }
         finally
         {
-            StopRole(ground);
+            StopRole();
         }
     }
 
@@ -109,7 +89,7 @@ public class CameraTests
     public void ShakeJittersThenReturnsToZeroOffset()
     {
         TestGame.Boot();
-        var (role, ground) = RunRole();
+        Role role = RunnerTests.StartRun();
         try
         {
             role.pCurSpeed = 0f;
@@ -130,7 +110,7 @@ public class CameraTests
         }
         finally
         {
-            StopRole(ground);
+            StopRole();
         }
     }
 

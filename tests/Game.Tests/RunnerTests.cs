@@ -15,7 +15,7 @@ public class RunnerTests
     /// <summary>
     /// A run far enough before the road's end point not to win, unless z is given.
     /// </summary>
-    private static Role StartRun(float? startZ = null, bool playing = true)
+    internal static Role StartRun(float? startZ = null, bool playing = true)
     {
         TestGame.Boot();
         GameData.Instance.Init();
@@ -34,7 +34,7 @@ public class RunnerTests
         return role;
     }
 
-    private static void EndRun()
+    internal static void EndRun()
     {
         RoleService.Instance.ClearRole();
         CameraManager.Instance.pMainCamera.DetachCameraLogic();
