@@ -48,15 +48,11 @@ public class DLGetPropPanel : UIBoxBase
         StopEffect();
 
         // Resume play and pending gifts only if no pause or gift panel is still showing; those
-        // panels own the paused state and resume it themselves.
-        if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.NormalGame)
+        // panels own the paused state and resume it themselves. The caller is notified either way.
+        if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.NormalGame
+            && !(GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>().pIsShow)
+            && !(GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>().pIsShow))
         {
-            if (GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>().pIsShow)
-                return;
-
-            if (GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>().pIsShow)
-                return;
-
             DLGamePanel mPanel = GameStateManager.Instance.pCurrentGS.GetUIPage<DLGamePanel>();
             if (null != mPanel)
             {

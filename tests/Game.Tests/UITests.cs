@@ -300,6 +300,16 @@ public class UITests
         TestGame.Frames(32);
         Assert.True(popup.pIsShow);
         Click(popup, "Content/BtnSure");
+
+        // Behind a shown pause page the game stays paused, and the caller still hears of the close.
+        PausePanel pause = GS.CreateAndGetUIPage<PausePanel>();
+        pause.Show();
+        GS.CreateAndGetUIPage<DLGetPropPanel>(new GetPropContextInfo(gains, "", "", null, ok => calls++)).Show();
+        Click(popup, "Content/BtnSure");
+        Assert.Equal(2, calls);
+        Assert.True(TimeManager.Instance.pIsPause);
+        pause.Hide();
+        TimeManager.Instance.GameResume();
     }
 
     [Fact]
