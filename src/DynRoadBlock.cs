@@ -91,8 +91,8 @@ public class DynRoadBlock : RoadBlock
                     bool hit = true;
                     float dis = Misc.Abs(deltaDis.y);
                     // dis is the |y| offset. UpSide gives a perfect between 1 and
-                    // ZDepthCollisionDis.y and a plain pass at or above it. Any other result is a
-                    // hit.
+                    // ZDepthCollisionDis.y and a plain pass at or above it, as UpAndDownSide does.
+                    // Any other result is a hit.
                     switch (mRoadPassSide)
                     {
                         case ERoadPass.UpSide:
@@ -112,6 +112,10 @@ public class DynRoadBlock : RoadBlock
                                 && dis < ZDepthCollisionDis.y))
                             {
                                 GetPrefectScore();
+                                hit = false;
+                            }
+                            else if (dis >= ZDepthCollisionDis.y)
+                            {
                                 hit = false;
                             }
                             break;

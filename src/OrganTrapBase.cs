@@ -118,6 +118,10 @@ public abstract class OrganTrapBase : DynamicTrapObstacle
                                 GetPrefectScore();
                                 hit = false;
                             }
+                            else if (dis >= ZDepthCollisionDis.y + mRadius)
+                            {
+                                hit = false;
+                            }
                             break;
                         case ERoadPass.NoPass:
                             break;

@@ -71,6 +71,10 @@ public class RoadBlock : StaticTrapObstacle
                                 GetPrefectScore();
                                 hit = false;
                             }
+                            else if (dis >= ZDepthCollisionDis.y)
+                            {
+                                hit = false;
+                            }
                             break;
                         // NoPass leaves hit true, so every collision costs HP.
                         case ERoadPass.NoPass:

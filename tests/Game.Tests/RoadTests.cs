@@ -184,6 +184,11 @@ public class RoadTests
         RoadBlock up = Find<RoadBlock>(20201);
         int hp = GameData.Instance.CurHp;
 
+        // Either side: 3 and more above is a plain pass, as for UpSide below.
+        Meet(role, both, new Vector3(0, 3.5f, 0));
+        Assert.Equal(hp, GameData.Instance.CurHp);
+        both.Init();
+
         // Sliding under a DownSide block is a perfect, once; running into it is a hit.
         role.pCurAnimState = EnumDataDef.AnimState.Down;
         Meet(role, down, Vector3.zero);
@@ -215,6 +220,14 @@ public class RoadTests
         up.Init();
         Meet(role, up, new Vector3(0, 3.5f, 0));
         Assert.Equal(2 * up.mPerfectScore, GameData.Instance.CurScore);
+        Assert.Equal(hp - down.mHitCostHP, GameData.Instance.CurHp);
+
+        // So does a moving block that is passed either side, once the hit's invincibility is over.
+        TestGame.Frames(50);
+        DynRoadBlock moving = Find<DynRoadBlock>(20205);
+        moving.mRoadPassSide = ERoadPass.UpAndDownSide;
+        Meet(role, moving, new Vector3(0, 3.5f, 0));
+        moving.mRoadPassSide = ERoadPass.UpSide;
         Assert.Equal(hp - down.mHitCostHP, GameData.Instance.CurHp);
         EndRun();
     }
