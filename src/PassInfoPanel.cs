@@ -115,7 +115,7 @@ public class PassInfoPanel : UIBoxBase
         // Each iteration clones the GoalItem template under the name GoalItemN. Only index 1 gets
         // star2Content and only index 2 gets star3Content; the other clones keep the template's
         // content.
-        for (int i = 0, count = levelModes.Count; i <= count; i++)
+        for (int i = 0, count = levelModes.Count; i < count; i++)
         {
             StringBuilder str = new StringBuilder();
             str.AppendFormat("GoalItem{0}", i);
