@@ -66,6 +66,7 @@ public class EnvironmentManager : SystemBase
         if (mEB != null)
         {
             mEB.Destroy();
+            mEB = null;
         }
     }
 }
