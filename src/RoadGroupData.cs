@@ -36,6 +36,7 @@ public class RoadGroupData : IData
 	protected override void OnInitData ()
 	{
 		base.OnInitData ();
+		mDictContent.Clear ();
 		int key = 0;
 		for (int i = 0; i < IDList.Count; i++) {
 			key = IDList [i];

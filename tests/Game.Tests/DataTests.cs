@@ -82,6 +82,26 @@ public class DataTests
         Assert.Equal(new Quaternion(0, 1, 0, 0), RoadGroupData.Instance.GetContentList(5)[0].rotate);
         Assert.Null(RoadGroupData.Instance.GetContentList(99));
 
+        // A refresh reads the table again: a changed group is replaced and a dropped one is gone.
+        string old = Host.ResourcesPath;
+        string dir = Path.Combine(Path.GetTempPath(), "DataTests_" + Guid.NewGuid());
+        Directory.CreateDirectory(Path.Combine(dir, "Data/Config/Level/RoadGroupConfig"));
+        File.WriteAllText(Path.Combine(dir, "Data/Config/Level/RoadGroupConfig/RoadGroupConfig.csv"), "ID,Content\n1,20201^0*0*7^0*0*0*1\n");
+        Host.ResourcesPath = dir;
+        try
+        {
+            RoadGroupData.Instance.RefreshData();
+            Assert.Equal(20201, RoadGroupData.Instance.GetContentList(1)[0].id);
+            Assert.Single(RoadGroupData.Instance.GetContentList(1));
+            Assert.Null(RoadGroupData.Instance.GetContentList(5));
+        }
+        finally
+        {
+            Host.ResourcesPath = old;
+            Directory.Delete(dir, true);
+            RoadGroupData.Instance.RefreshData();
+        }
+
         List<ItemContentStru> scenery = SceneryGroupData.Instance.GetContentList(1);
         Assert.Equal(2, scenery.Count);
         Assert.Equal(new Vector3(20, 0, 0), scenery[1].pos);
