@@ -132,14 +132,14 @@ public class FreePackagePanel : UIBoxBase
     }
 
     /// <summary>
-    /// Adds every item in the shop entry's getItem through AllAdd. Before that, it sets the amount
-    /// of item 10046 to 0 when the 通关奖励 ActivityIndexControl check returns false. The player data
+    /// Adds every item in a copy of the shop entry's getItem through AllAdd. Before that, it sets the
+    /// copy's amount of item 10046 to 0 when the 通关奖励 ActivityIndexControl check returns false. The player data
     /// and pet handle are then assigned back to DataCenter.
     /// </summary>
     public void FreePackageSendCoods()
     {
         //不用检测开关重复打开之前未领取礼包 状态 ，到此解锁为止
-        Dictionary<int, int> getItem = ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem;
+        Dictionary<int, int> getItem = new Dictionary<int, int>(ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem);
 
 
         if (!DataCenter.Instance.PlayerData.ActivityIndexControl((int)EnumDataDef.PacketClassification.通关奖励))

@@ -67,9 +67,13 @@ public class FreeTwoPackagePanel : UIBoxBase
 	private void OnHide_Init()
 	{
 		GConOB.StopEffect();
-		GameFinishPackageSendCoods();
+		// A claim has granted the items already; hiding grants them only when none was made.
+		if(!GConOB.SureClick)
+		{
+			GameFinishPackageSendCoods();
+		}
 		// Only these four gift states have a next step. In any other state, hiding only stops
-		// effects and grants items.
+		// effects and grants items not yet claimed.
 		if(MonoSingleton<GiftManager>.Instance.giftState==EnumDataDef.GiftState.SecondPassPropGift)
 		{
 			MonoSingleton<GiftManager>.Instance.SecondPassPropSecondGift();

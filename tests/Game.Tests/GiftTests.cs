@@ -191,6 +191,20 @@ public class GiftTests
                 Click(page, "SureBtn");
                 Assert.Equal(gold + 200, Count(10041));
                 Assert.Equal(item + 1, Count(10046));
+
+                // Turned on again, the next claim gives the row's item as before.
+                player.GameCtl = gameCtl;
+                page.Show();
+                Click(page, "SureBtn");
+                Assert.Equal(item + 2, Count(10046));
+
+                // The second free box grants once, when it is claimed, not again when it hides.
+                FreeTwoPackagePanel two = GS.CreateAndGetUIPage<FreeTwoPackagePanel>(new PackagePaymentInfo { ShopID = 101 });
+                two.Show();
+                Click(two, "SureBtn");
+                TestGame.Frames(25, 0.05f);
+                Assert.False(two.pIsShow);
+                Assert.Equal(gold + 400, Count(10041));
             }
             finally
             {
