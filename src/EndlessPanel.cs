@@ -298,7 +298,7 @@ public class EndlessPanel :UIBoxBase
             TowerTasks[i].rectTransform.localPosition = curPos 
                 + Vector3.up * (itemH / 2 + Space);
             if (TowerTasks[i].id == curSelectTaskID)
-                indexSelct = i - 1;
+                indexSelct = i;
             curPos = TowerTasks[i].rectTransform.localPosition + Vector3.up * itemH / 2;
         }
 
@@ -376,7 +376,7 @@ public class EndlessPanel :UIBoxBase
     /// Finds the Monday of the current week at 06:00, counting Sunday as the week's last day.
     /// DayOfWeek runs from Sunday 0 to Saturday 6, so Wednesday gives offset -2 and Monday 0.
     /// Sunday gives 1, which becomes -6 to reach the Monday before. On a Monday before 06:00 the
-    /// result is later that same day.
+    /// reset is still due, so the result is the Monday a week before.
     /// </summary>
     private DateTime CheckPreScoreFreshTime()
     {
@@ -386,6 +386,8 @@ public class EndlessPanel :UIBoxBase
             dayOffset -= 7;
         curDate = curDate.AddDays(dayOffset);
         DateTime ZeroTime = new DateTime(curDate.Year, curDate.Month, curDate.Day, 6, 0, 0);
+        if (ZeroTime > DateTime.Now)
+            ZeroTime = ZeroTime.AddDays(-7);
 
         return ZeroTime;
     }
