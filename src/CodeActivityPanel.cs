@@ -126,7 +126,7 @@ public class CodeActivityPanel : UIBoxBase
 	 }
 	void TipDataShow(string xString)
 	{
-		TipData xTipData = new TipData(EnumDataDef.TipType.Confirm, UILanguage.ExchangeError, null);
+		TipData xTipData = new TipData(EnumDataDef.TipType.Confirm, xString, null);
 		DLTipPanel xPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(xTipData, null);
 		xPanel.Show();
 	}

@@ -327,7 +327,7 @@ public class UITests
         Click(code, "SureBtn");
         DLTipPanel tip = GS.GetUIPage<DLTipPanel>();
         Assert.True(tip.pIsShow);
-        Assert.Equal(UILanguage.ExchangeError, TextOf(tip, "Content"));
+        Assert.Equal("验证码有误!", TextOf(tip, "Content"));
         Click(tip, "SureBtn");
         Assert.False(tip.pIsShow);
         Click(code, "CloseBtn");
