@@ -549,6 +549,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
                CostValue.gameObject.SetActive(false);
                costHint.Show();
 
+               str.AppendFormat(ShopImagesPath, ConfigDataT<Shopdata>.dataMap[id].costHintId);
                Sprite costIcon = ObjectLoader.GetSpriteBySpriteHolder(str.ToString());
 
                if(costIcon != null)
