@@ -72,7 +72,11 @@ public class ChangeSkinBehavior : MonoBehaviour
         if (unit != null)
         {
 
-            // The loaded material is released in ResetMaterial or OnDestroy.
+            // The loaded material is released in ResetMaterial, OnDestroy or here by the next one.
+            if (resMat != null)
+            {
+                resMat.Destroy();
+            }
             resMat = ObjectLoader.LoadMaterial(unit.pResPath);
 
             MeshRenderer[] meshArray = this.gameObject.GetComponentsInChildren<MeshRenderer>(true);
