@@ -44,14 +44,14 @@ public class FirePackagePanel : UIBoxBase, IPurchase
         OnShow_Init();
         PurchaseManager.Instance.RegisterNotify(this);
         // Gameplay pauses 0.1 seconds after showing, and only when the current scene is
-        // "GameScreen".
+        // "GameScreen" and the panel has not been closed meanwhile.
         GameInterface.Instance.StartCoroutine(StartMethod(0.1f));
     }
 
     private IEnumerator StartMethod(float clipLength)
     {
         yield return new WaitForSeconds(clipLength);
-        if (GameSceneManager.Instance.GetCurrentSceneName()== "GameScreen")
+        if (pIsShow && GameSceneManager.Instance.GetCurrentSceneName()== "GameScreen")
         {
             TimeManager.Instance.GamePause();
         }
