@@ -132,9 +132,9 @@ public class FreePackagePanel : UIBoxBase
     }
 
     /// <summary>
-    /// Adds every item in a copy of the shop entry's getItem through AllAdd. Before that, it sets the
-    /// copy's amount of item 10046 to 0 when the 通关奖励 ActivityIndexControl check returns false. The player data
-    /// and pet handle are then assigned back to DataCenter.
+    /// Adds every item in a copy of the shop entry's getItem through AllAdd. Before that, it sets
+    /// the copy's amount of item 10046 to 0 when the 通关奖励 ActivityIndexControl check returns
+    /// false. The player data and pet handle are then assigned back to DataCenter.
     /// </summary>
     public void FreePackageSendCoods()
     {
