@@ -64,7 +64,7 @@ public class BossLogicStandCfgReader : CfgCollector
     /// </summary>
     public BL_StandData GetData(int id)
     {
-        if(mList == null)
+        if(mList == null || mList.standDataList == null)
         {
             return null;
         }
