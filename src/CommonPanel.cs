@@ -41,8 +41,8 @@ public class CommonPanel : UIBoxBase
 
     public void InfoRefresh()
     {
-        GoldNum.text                = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[10041], 0, false);
-        DiamondNum.text             = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[10042], 0, false);
+        GoldNum.text                = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[PlayerData.GOLD_ID], 0, false);
+        DiamondNum.text             = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[PlayerData.DIAMOND_ID], 0, false);
       
     }
     void ButtonClick(GameObject go)

@@ -131,7 +131,7 @@ public class DLGetPropPanel : UIBoxBase
     {
 
         yield return new WaitForSeconds(clipLength);
-        instEffect = MiscUIAnimationManager.Instance.PlayEffect( TfEffect, "Prefabs/DLEffects/10016", new Vector3( 1f, 1f, 1f), this, true, false);
+        instEffect = MiscUIAnimationManager.Instance.PlayEffect( TfEffect, "Prefabs/DLEffects/10016", Vector3.one, this, true, false);
         TfEffectID = instEffect.EffectID;
     }
 

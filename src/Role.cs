@@ -367,7 +367,7 @@ public class Role : Entity, IGesture
             return;
         }
         // The log text says attacking is not allowed while dashing.
-        if (AnimStateCheck(5))
+        if (AnimStateCheck((int)EnumDataDef.AnimState.Dash))
         {
             Logger.Log("冲刺时候不可攻击应该使用这个方法");
             return;
@@ -404,7 +404,7 @@ public class Role : Entity, IGesture
         {
             return;
         }
-        if (AnimStateCheck(5))
+        if (AnimStateCheck((int)EnumDataDef.AnimState.Dash))
         {
             Logger.Log("冲刺时候不可攻击应该使用这个方法");
             return;
@@ -663,7 +663,7 @@ public class Role : Entity, IGesture
         {
             return;
         }
-        if (AnimStateCheck(5) || AnimStateCheck(7))
+        if (AnimStateCheck((int)EnumDataDef.AnimState.Dash) || AnimStateCheck(7))
         {
             return;
         }

@@ -38,7 +38,7 @@ public class DataTests
         Assert.Equal(EnumDataDef.EndlessTaskType.Score, ConfigDataT<MissionNoEndData>.dataMap[6001].type);
         Shopdata shop = ConfigDataT<Shopdata>.dataMap[103];
         Assert.Equal(104, shop.searchID);
-        Assert.Equal(500, ConfigDataT<Shopdata>.dataMap[shop.searchID].getItem[10041]);
+        Assert.Equal(500, ConfigDataT<Shopdata>.dataMap[shop.searchID].getItem[PlayerData.GOLD_ID]);
         Assert.True(ConfigDataT<Shopdata>.dataMap[104].spill);
         Assert.Equal(6f, shop.costValue);
         Assert.Equal(3f, SingletonNoMono<DLGameGlobalData>.Instance.getPropPanel_hideTime);

@@ -69,14 +69,14 @@ public class GiftTests
             PurchaseManager.Instance.RegisterNotify(listener);
             FirePackagePanel page = GS.CreateAndGetUIPage<FirePackagePanel>(new PackagePaymentInfo { ShopID = 103, payAction = 7 });
             page.Show();
-            int gold = Count(10041);
+            int gold = Count(PlayerData.GOLD_ID);
             try
             {
                 Click(page, "SureBtn");
                 Click(page, "SureBtn");
                 // Each order was answered unpaid, and the failure let the next click order again.
                 Assert.Equal(2, listener.Failed);
-                Assert.Equal(gold, Count(10041));
+                Assert.Equal(gold, Count(PlayerData.GOLD_ID));
 
                 Store.BillingStore.Paid = true;
                 Click(page, "SureBtn");
@@ -84,7 +84,7 @@ public class GiftTests
                 // A paid order leaves the button blocked for the rest of this showing.
                 Assert.Equal(new List<int> { 7 }, listener.Paid);
                 // Row 103 grants row 104's items, then the page hides after its show time.
-                Assert.Equal(gold + 500, Count(10041));
+                Assert.Equal(gold + 500, Count(PlayerData.GOLD_ID));
                 TestGame.Frames(60);
                 Assert.False(page.pIsShow);
                 Assert.True(GS.GetUIPage<DLGetPropPanel>().pIsShow);
@@ -169,14 +169,14 @@ public class GiftTests
             page.Show();
             PlayerData player = DataCenter.Instance.PlayerData;
             int gameCtl = player.GameCtl;
-            int gold = Count(10041);
+            int gold = Count(PlayerData.GOLD_ID);
             int item = Count(10046);
             Dictionary<int, int> row = ConfigDataT<Shopdata>.dataMap[101].getItem;
             try
             {
                 Click(page, "SureBtn");
                 Click(page, "SureBtn");
-                Assert.Equal(gold + 100, Count(10041));
+                Assert.Equal(gold + 100, Count(PlayerData.GOLD_ID));
                 Assert.Equal(item + 1, Count(10046));
 
                 TestGame.Frames(10, 0.05f);
@@ -189,7 +189,7 @@ public class GiftTests
                 player.GameCtl &= ~(1 << (int)PacketClassification.通关奖励);
                 page.Show();
                 Click(page, "SureBtn");
-                Assert.Equal(gold + 200, Count(10041));
+                Assert.Equal(gold + 200, Count(PlayerData.GOLD_ID));
                 Assert.Equal(item + 1, Count(10046));
 
                 // Turned on again, the next claim gives the row's item as before.
@@ -204,7 +204,7 @@ public class GiftTests
                 Click(two, "SureBtn");
                 TestGame.Frames(25, 0.05f);
                 Assert.False(two.pIsShow);
-                Assert.Equal(gold + 400, Count(10041));
+                Assert.Equal(gold + 400, Count(PlayerData.GOLD_ID));
             }
             finally
             {
@@ -222,14 +222,14 @@ public class GiftTests
         {
             GameFinishPackagePanel page = GS.CreateAndGetUIPage<GameFinishPackagePanel>(new PackagePaymentInfo { ShopID = 103 });
             page.Show();
-            int gold = Count(10041);
-            int diamond = Count(10042);
+            int gold = Count(PlayerData.GOLD_ID);
+            int diamond = Count(PlayerData.DIAMOND_ID);
             try
             {
                 page.GameFinishPackageSendCoods();
                 // Row 103 points at row 104, whose items are granted instead of its own.
-                Assert.Equal(gold + 500, Count(10041));
-                Assert.Equal(diamond + 20, Count(10042));
+                Assert.Equal(gold + 500, Count(PlayerData.GOLD_ID));
+                Assert.Equal(diamond + 20, Count(PlayerData.DIAMOND_ID));
 
                 page.ShowTimeAction(null);
                 Assert.False(page.pIsShow);
