@@ -117,7 +117,7 @@ public class FirePackagePanel : UIBoxBase, IPurchase
         Hide();
         // The reward window lists propDictionary, which GameFinishPackageSendCoods fills.
         GetPropContextInfo title = new GetPropContextInfo(GConOB.propDictionary, "Image/DailyPanel/", "TitleCongratulationsGet", null, null);
-        DLGetPropPanel Page = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLGetPropPanel>(title) as DLGetPropPanel;
+        DLGetPropPanel Page = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLGetPropPanel>(title);
         if (null != Page)
         {
             Page.Show();

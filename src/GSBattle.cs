@@ -49,7 +49,7 @@ public class GSBattle: GameState {
         Vector3 cameraPos = RoleService.Instance.GetRunningRole().GetPos() - new Vector3(0, -2.3f, 15.4f);
         Camera.main.transform.position = cameraPos;
         Camera.main.transform.forward = RoleService.Instance.GetRunningRole().transform.forward;
-        BattleSpacePanel panel = CreateAndGetUIPage<BattleSpacePanel>(null) as BattleSpacePanel;
+        BattleSpacePanel panel = CreateAndGetUIPage<BattleSpacePanel>(null);
         if (null != panel)
         {
             panel.Show();
@@ -68,7 +68,7 @@ public class GSBattle: GameState {
 	protected override void OnDeactivity()
 	{
 		base.OnDeactivity();
-        BattleSpacePanel panel = CreateAndGetUIPage<BattleSpacePanel>(null) as BattleSpacePanel;
+        BattleSpacePanel panel = CreateAndGetUIPage<BattleSpacePanel>(null);
         if (null != panel)
         {
             panel.Hide();

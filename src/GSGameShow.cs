@@ -34,25 +34,25 @@ public class GameShowUnit : ObjectBase
         // The camera rig prefab is named from the role id; role 3 loads
         // "Prefabs/Characters/3_Len". Rewind and Stop hold it at the first frame until the first
         // active update plays it.
-        GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/" + roleId + "_Len"))as GameObject;
+        GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/" + roleId + "_Len"));
         go.transform.SetParent(mRoot.transform, false);
         mCameraAnimation = go.GetComponent<Animation>();
         mCameraAnimation.Rewind();
         mCameraAnimation.Stop();
         //主角
         mPathwayTransform = go.transform.Find("Camera001");
-        mCharacter = GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/Characters/{0}", roleId + "_1x1"))) as GameObject;
+        mCharacter = GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/Characters/{0}", roleId + "_1x1")));
         mCharacter.transform.SetParent(mRoot.transform, false);
         mCharacterAnimator = mCharacter.GetComponent<Animator>();
         //Boss
-        mBoss = GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/Characters/{0}", "boss_" + roleId))) as GameObject;
+        mBoss = GameObject.Instantiate(Resources.Load<GameObject>(string.Format("Prefabs/Characters/{0}", "boss_" + roleId)));
         mBoss.transform.SetParent(mRoot.transform, false);
         mBossAnimator = mBoss.GetComponent<Animator>();
         //背景
         PassData pd = ConfigDataT<PassData>.dataMap[DataCenter.Instance.PassData.curGamePass];
         // The pass's lightmap value is appended to the background path. The background is parented
         // to the character, so it moves with it.
-        mBackground = GameObject.Instantiate(Resources.Load<GameObject>(GAME_SHOW_BACK_GROUND + pd.lightmap)) as GameObject;
+        mBackground = GameObject.Instantiate(Resources.Load<GameObject>(GAME_SHOW_BACK_GROUND + pd.lightmap));
         mBackground.transform.SetParent(mCharacter.transform, false);
         Transform lisTrans = CameraManager.Instance.pMainCamera.pCamera.transform;
         AudioManager.Instance.PlayAudio("chuchang2", lisTrans, false, true, EnumDataDef.AudioType.Sound, 0.0f);

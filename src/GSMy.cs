@@ -36,7 +36,7 @@ public class GSMy : GameState
         GameObject go = null;
         if (rgo != null)
         {
-            go = GameObject.Instantiate(rgo.pPrefab) as GameObject;
+            go = GameObject.Instantiate(rgo.pPrefab);
             if (null != go)
             {
                go.name = rgo.pPrefab.name;
@@ -51,7 +51,7 @@ public class GSMy : GameState
         ResGameObject rgo_am = ObjectLoader.LoadGameObject("MyLocalRes/Prefabs/UIM", true);
         if (rgo_am != null)
         {
-            GameObject go_am = GameObject.Instantiate(rgo_am.pPrefab) as GameObject;
+            GameObject go_am = GameObject.Instantiate(rgo_am.pPrefab);
             if (null != go_am)
             {
                 go_am.name = rgo_am.pPrefab.name;

@@ -20,7 +20,7 @@ public class MainCameraObject : CameraObject
         ResGameObject rgo = ObjectLoader.LoadGameObject(RES_PATH);
         if (rgo != null)
         {
-            GameObject go = GameObject.Instantiate(rgo.pPrefab) as GameObject;
+            GameObject go = GameObject.Instantiate(rgo.pPrefab);
             if (null != go)
             {
                 go.name = rgo.pPrefab.name;

@@ -29,7 +29,7 @@ public class PoolsManager : MonoSingleton<PoolsManager>
         }
 
         ResGameObject rgo = ObjectLoader.LoadGameObject(prefabPath);
-        GameObject go = Instantiate(rgo.pPrefab) as GameObject;
+        GameObject go = Instantiate(rgo.pPrefab);
         go.name = rgo.pPrefab.name;
         rgo.Destroy();
         mPrefabPaths[go.transform] = prefabPath;

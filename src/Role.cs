@@ -205,7 +205,7 @@ public class Role : Entity, IGesture
 
         // Lanes are 5 units apart: index 2 gives x = 10, plus the lottery start x when in the
         // lottery state.
-        GameData.Instance.ChangeSideX = (float)pRoadChecker.pCurrentIndex * 5f + LotteryOffSet.x;
+        GameData.Instance.ChangeSideX = pRoadChecker.pCurrentIndex * 5f + LotteryOffSet.x;
 
         ChangerSide = direction;
 
@@ -223,7 +223,7 @@ public class Role : Entity, IGesture
         AnimController.MoveTime = 0.0f;
         pRoadChecker.ResetRoadPos(rebornSafePos);
         // Same 5-unit lane spacing as MoveLeftOrRight, but with no lottery offset.
-        GameData.Instance.ChangeSideX = (float)pRoadChecker.pCurrentIndex * 5f;
+        GameData.Instance.ChangeSideX = pRoadChecker.pCurrentIndex * 5f;
         Vector3 v = GetPos();
         v.x = GameData.Instance.ChangeSideX;
         SetPos(v);
@@ -725,7 +725,7 @@ public class Role : Entity, IGesture
         }
         else
         {
-            yield return new WaitForSeconds((float)SingletonNoMono<DLGameGlobalData>.Instance.openRebornUITm);
+            yield return new WaitForSeconds(SingletonNoMono<DLGameGlobalData>.Instance.openRebornUITm);
         }
 
 

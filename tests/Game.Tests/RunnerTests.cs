@@ -295,7 +295,7 @@ public class RunnerTests
             Swipe(200, 0);
             Assert.Equal(0, role.pRoadChecker.pCurrentIndex);
 
-            float wait = (float)SingletonNoMono<DLGameGlobalData>.Instance.openRebornUITm;
+            float wait = SingletonNoMono<DLGameGlobalData>.Instance.openRebornUITm;
             TestGame.Frames((int)(wait / 0.02f) + 3);
             panel = UIManager.Instance.GetUIPage<DLReBornPanel>();
             Assert.True(panel.pIsShow);
