@@ -187,9 +187,7 @@ public abstract class CL_ScaneBase : CameraLogic
     /// </summary>
     protected virtual void FollowTarget(Role r, float deltaTime)
     {
-        Vector3 targetPos = r.GetPos();
-
-        Vector3 nextPos = targetPos;
+        Vector3 nextPos = r.GetPos();
         Vector3 diff = nextPos - mLastPos;
 
         float dis = diff.magnitude; //玩家的总跳动

@@ -78,8 +78,7 @@ public class CodeActivityPanel : UIBoxBase
 			{
 				// This reads the InputField's child Text label, not InputField.text, and mirrors
 				// it into ExchangeTxt.
-				string inputContenString = AExchangeInputText.text.ToString();
-				AExchangeTxt.SetText(inputContenString);
+				AExchangeTxt.SetText(AExchangeInputText.text.ToString());
 				// Only the failure results reset codeResult to None, so each failure tip appears
 				// once per result; None, WaitingResult and CanGetAward leave the state as it is.
 				switch (codeResult)

@@ -121,8 +121,7 @@ public abstract class DLMonsterLogic : LogicBase
         }
 
         mCurrentState = EMonsterState.Taunt;
-        string name = AnimationCfg.Taunt;
-        mAnimationState = mAnimation.PlayQueued(name, QueueMode.PlayNow);
+        mAnimationState = mAnimation.PlayQueued(AnimationCfg.Taunt, QueueMode.PlayNow);
         mAttachObstacle.ShowWarnningEffect();
     }
     #endregion

@@ -31,8 +31,7 @@ public class DailyPanel : UIBoxBase
         if (!DataCenter.Instance.PlayerData.FinishedGuides.Contains(10))
         {
             //打开每日面板、如果未完成引导，开始第10步引导
-            GuidStep10SignDaily step10 = new GuidStep10SignDaily(BtnClick);
-            DLGuideManager.Instance.StartGuide(step10);
+            DLGuideManager.Instance.StartGuide(new GuidStep10SignDaily(BtnClick));
         }
 
        

@@ -16,8 +16,7 @@ public abstract class HttpDataBase
     {
         try
         {
-            var bytes = Encoding.UTF8.GetBytes(ToJson());
-            return bytes;
+            return Encoding.UTF8.GetBytes(ToJson());
         }
         catch (System.Exception e)
         {
@@ -41,8 +40,7 @@ public abstract class HttpDataBase
     {
         try
         {
-            var json = Encoding.UTF8.GetString(data);
-            return ToObject<T>(json);
+            return ToObject<T>(Encoding.UTF8.GetString(data));
         }
         catch (System.Exception e)
         {

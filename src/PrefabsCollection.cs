@@ -26,8 +26,7 @@ public class PrefabsCollection : MonoBehaviour
             {
                 if (itemPrefabs[i].name == name)
                 {
-                    Transform tempResult = Instantiate(itemPrefabs[i]);
-                    return tempResult;
+                    return Instantiate(itemPrefabs[i]);
                 }
             }
             catch
@@ -47,8 +46,7 @@ public class PrefabsCollection : MonoBehaviour
         {
             if (roadprefabs[i].name == name)
             {
-                Transform tempResult = Instantiate(roadprefabs[i]);
-                return tempResult;
+                return Instantiate(roadprefabs[i]);
             }
         }
         return null;

@@ -105,8 +105,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
         // data must be a boxed int or a boxed ShopPage. Any other type throws
         // InvalidCastException, and null throws NullReferenceException on unboxing. The box is
         // kept as prePanel and shown again in OnHide.
-        ShopPage page = (ShopPage)(int)data;
-        onShowPage = page;
+        onShowPage = (ShopPage)(int)data;
         prePanel = box;
     }
 
@@ -208,8 +207,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
     {
         // Items whose spill flag is set leave the cards as they are; all other items trigger a
         // full rebuild.
-        bool spill = ConfigDataT<Shopdata>.dataMap[ItemID].spill;
-        if (spill)
+        if (ConfigDataT<Shopdata>.dataMap[ItemID].spill)
         {
             return;
         }
