@@ -7,9 +7,9 @@ public class AttackFSM : AnimationBase
     public override void Enter()
     {
         base.Enter();        
-        // The integer Range excludes its maximum, so rd is 1 or 2.
-        int rd = UnityEngine.Random.Range(1, 3);
-        condition = string.Format("Attack{0}Trigger", rd);
+        // The integer Range excludes its maximum, so attackIndex is 1 or 2.
+        int attackIndex = UnityEngine.Random.Range(1, 3);
+        condition = string.Format("Attack{0}Trigger", attackIndex);
         BaseAnimator.SetTrigger(condition);        
     }
 

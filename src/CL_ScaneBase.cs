@@ -270,11 +270,11 @@ public abstract class CL_ScaneBase : CameraLogic
 
         shakeNextPos = Vector3.Lerp(shakeNextPos, nextPos, deltaTime * mDistanceFollowSpeed);
 
-        // f grows past 1 once the ease duration has elapsed; Mathf.Lerp clamps it, so X then sits
-        // on its target.
-        float f = mProcessTimePass / mProcessTime;
+        // xEaseRatio grows past 1 once the ease duration has elapsed; Mathf.Lerp clamps it, so X
+        // then sits on its target.
+        float xEaseRatio = mProcessTimePass / mProcessTime;
 
-        mCurrentPos.x = Mathf.Lerp(mCurrentPos.x, (r.GetPos().x + mXLocation + mShakeOffset.x), f);
+        mCurrentPos.x = Mathf.Lerp(mCurrentPos.x, (r.GetPos().x + mXLocation + mShakeOffset.x), xEaseRatio);
 
         {
             // Y updates only while the role is grounded; in the air the camera keeps its last Y.
@@ -299,9 +299,9 @@ public abstract class CL_ScaneBase : CameraLogic
 
     protected virtual void DashFOV(Role r, float deltaTime)
     {
-        float f = GameData.Instance.DashTime > 0f ? mMaxFOV : mMinFOV;
+        float targetFOV = GameData.Instance.DashTime > 0f ? mMaxFOV : mMinFOV;
         // t = deltaTime * mFollowFOVSpeed, 4 by default, and Lerp clamps it at 1.
-        mAttachCamera.pCamera.fieldOfView = Mathf.Lerp(mAttachCamera.pCamera.fieldOfView, f, deltaTime * mFollowFOVSpeed);
+        mAttachCamera.pCamera.fieldOfView = Mathf.Lerp(mAttachCamera.pCamera.fieldOfView, targetFOV, deltaTime * mFollowFOVSpeed);
     }
 
     /// <summary>

@@ -73,12 +73,12 @@ public abstract class CameraLogic : LogicBase
     /// </summary>
     private System.Collections.IEnumerator ShakeCamera()
     {
-        float count = 0;
-        while (count <= 0.5f)
+        float elapsed = 0;
+        while (elapsed <= 0.5f)
         {
             if (TimeManager.deltaTime != 0)
             {
-                count += TimeManager.deltaTime;
+                elapsed += TimeManager.deltaTime;
 
                 mShakeOffset.x = Random.Range(-1f, 1f);
                 mShakeOffset.y = Random.Range(-0.5f, 0.5f);

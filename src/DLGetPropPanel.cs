@@ -53,10 +53,10 @@ public class DLGetPropPanel : UIBoxBase
             && !(GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>().pIsShow)
             && !(GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<DLGiftPanel>().pIsShow))
         {
-            DLGamePanel mPanel = GameStateManager.Instance.pCurrentGS.GetUIPage<DLGamePanel>();
-            if (null != mPanel)
+            DLGamePanel gamePanel = GameStateManager.Instance.pCurrentGS.GetUIPage<DLGamePanel>();
+            if (null != gamePanel)
             {
-                mPanel.GetGift();
+                gamePanel.GetGift();
             }
 
             TimeManager.Instance.GameResume();
@@ -156,7 +156,7 @@ public class DLGetPropPanel : UIBoxBase
         this.mGetPropContextInfo = data as GetPropContextInfo;
         if (null == mGetPropContextInfo) return;
 
-        Dictionary<int, int> _Dictionary = this.mGetPropContextInfo.dictionary;
+        Dictionary<int, int> rewards = this.mGetPropContextInfo.dictionary;
         // An empty path keeps the default title sprite.
         if (!mGetPropContextInfo.Path.Equals(string.Empty))
         {
@@ -167,7 +167,7 @@ public class DLGetPropPanel : UIBoxBase
 
         // One icon entry per reward: the key picks the icon and the value is shown as the amount,
         // named ContextInfo0, ContextInfo1, and so on.
-        foreach (KeyValuePair<int, int> entry in _Dictionary)
+        foreach (KeyValuePair<int, int> entry in rewards)
         {
             ImageTextList.Add(AddElement<UIImageTextDot>(tfContext.gameObject, string.Format("ContextInfo{0}", q)));
             ImageTextList[q].gameObject.SetActive(true);

@@ -7,11 +7,11 @@ using UnityEngine;
 public class DLML_DropObstacle : DLML_Move
 {
     Timer mTimer;
-    bool mCheck = true;
+    bool mDropPending = true;
     protected override void OnLogicInit()
     {
         base.OnLogicInit();
-        mCheck = true;
+        mDropPending = true;
         mTimer = Timer.CreateTimer(mAttachObstacle.mDropItemInterval, ResetTimer, null);
     }
 
@@ -21,28 +21,28 @@ public class DLML_DropObstacle : DLML_Move
     /// </summary>
     void ResetTimer(ParamTable pt)
     {
-        if (mCheck)
+        if (mDropPending)
         {
             mCurrentState = EMonsterState.Stand;
             PlayAttackRun();
             mTimer.Reset();
             mTimer.Start();
-            mCheck = false;
+            mDropPending = false;
             Transform newTransform = SpawnManager.Instance.SpawnItem(string.Empty, 41, 5);
             if (null == newTransform)
             {
                 return;
             }
-            ItemBase gold = newTransform.GetComponent<ItemBase>();
-            if (null == gold)
+            ItemBase item = newTransform.GetComponent<ItemBase>();
+            if (null == item)
             {
                 return;
             }
-            gold.Init();
+            item.Init();
             newTransform.position = mAttachObstacle.transform.position;
             newTransform.rotation = Quaternion.identity;
             newTransform.localScale = Vector3.one;
-            MonsterManager.Instance.RegisterItem(gold);
+            MonsterManager.Instance.RegisterItem(item);
         }else
         {
             mTimer.Destroy();

@@ -74,8 +74,8 @@ public abstract class DynamicTrapObstacle : TrapStabObsBase
 	/// </summary>
 	protected virtual void MovingObstacle(float deltaTime)
 	{
-		Vector3 calVec = transform.position;
-		calVec.z -= mMoveSpeed * deltaTime;
-		transform.position = calVec;
+		Vector3 pos = transform.position;
+		pos.z -= mMoveSpeed * deltaTime;
+		transform.position = pos;
 	}
 }

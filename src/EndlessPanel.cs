@@ -328,9 +328,9 @@ public class EndlessPanel :UIBoxBase
         }
         else
         {
-            int curTaskCount = ConfigDataT<MissionNoEndData>.dataMap[curID].parameter;
+            int targetCnt = ConfigDataT<MissionNoEndData>.dataMap[curID].parameter;
             int taskCnt = DataCenter.Instance.PlayerData.CurEndlessTaskCnt;
-            float percent = ((float)taskCnt / (float)curTaskCount);
+            float percent = ((float)taskCnt / (float)targetCnt);
             TaskSlider.value = percent > 1.0f ? 1.0f : percent;
         }
         TaskDsc.SetText(ConfigDataT<MissionNoEndData>.dataMap[curID].missionContent);

@@ -128,17 +128,17 @@ public class FirePackagePanel : UIBoxBase, IPurchase
     {
         // The ShopID row only points, through searchID, to the row whose getItem is granted. A
         // missing id at either step throws KeyNotFoundException.
-        Dictionary<int, int> sC = ConfigDataT<Shopdata>.dataMap[ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].searchID].getItem;
+        Dictionary<int, int> getItem = ConfigDataT<Shopdata>.dataMap[ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].searchID].getItem;
         // Kept for the reward window in ShowTimeAction.
-        GConOB.propDictionary = sC;
-        PetDataHandle temp = DataCenter.Instance.PetDataHandle;
-        PlayerData temp2 = DataCenter.Instance.PlayerData;
-        foreach (KeyValuePair<int, int> kvp in sC)
+        GConOB.propDictionary = getItem;
+        PetDataHandle petDH = DataCenter.Instance.PetDataHandle;
+        PlayerData playerData = DataCenter.Instance.PlayerData;
+        foreach (KeyValuePair<int, int> kvp in getItem)
         {
-            temp2.AllAdd(kvp.Key, kvp.Value);
+            playerData.AllAdd(kvp.Key, kvp.Value);
         }
-        DataCenter.Instance.PlayerData = temp2;
-        DataCenter.Instance.PetDataHandle = temp;
+        DataCenter.Instance.PlayerData = playerData;
+        DataCenter.Instance.PetDataHandle = petDH;
     }
     public void onPurchaseSuccessed(int type)
     {

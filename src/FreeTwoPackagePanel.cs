@@ -105,15 +105,15 @@ public class FreeTwoPackagePanel : UIBoxBase
 	{
 		// Items are read straight from the ShopID row. The paid panel reads them from the row
 		// named by searchID.
-		Dictionary<int, int> sC = ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem;
-		PetDataHandle temp = DataCenter.Instance.PetDataHandle;
-		PlayerData temp2 = DataCenter.Instance.PlayerData;
-		foreach (KeyValuePair<int, int> kvp in sC)
+		Dictionary<int, int> getItem = ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem;
+		PetDataHandle petDH = DataCenter.Instance.PetDataHandle;
+		PlayerData playerData = DataCenter.Instance.PlayerData;
+		foreach (KeyValuePair<int, int> kvp in getItem)
 		{
-			temp2.AllAdd(kvp.Key, kvp.Value);
+			playerData.AllAdd(kvp.Key, kvp.Value);
 		}
-		DataCenter.Instance.PlayerData = temp2;
-		DataCenter.Instance.PetDataHandle = temp;
+		DataCenter.Instance.PlayerData = playerData;
+		DataCenter.Instance.PetDataHandle = petDH;
 	}
 	
 	//传输数据
@@ -176,15 +176,15 @@ public class FreeTwoPackagePanel : UIBoxBase
 
 	public void FreePackageSendCoods()
 	{
-		Dictionary<int, int> sC = ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem;
-		PetDataHandle temp = DataCenter.Instance.PetDataHandle;
-		PlayerData temp2 = DataCenter.Instance.PlayerData;
-		foreach (KeyValuePair<int, int> kvp in sC)
+		Dictionary<int, int> getItem = ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem;
+		PetDataHandle petDH = DataCenter.Instance.PetDataHandle;
+		PlayerData playerData = DataCenter.Instance.PlayerData;
+		foreach (KeyValuePair<int, int> kvp in getItem)
 		{
-			temp2.AllAdd(kvp.Key, kvp.Value);
+			playerData.AllAdd(kvp.Key, kvp.Value);
 		}
-		DataCenter.Instance.PlayerData = temp2;
-		DataCenter.Instance.PetDataHandle = temp;
+		DataCenter.Instance.PlayerData = playerData;
+		DataCenter.Instance.PetDataHandle = petDH;
 	}
 
 	#endregion

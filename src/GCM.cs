@@ -20,13 +20,13 @@ public class GCM : MonoBehaviour
     public static GameObject Select(Vector3 pos)
     {
         //鼠标点选的地方是否有角色								
-        LayerMask mask1 = 1 << 18;
+        LayerMask mask = 1 << 18;
         Ray ray = Camera.main.ScreenPointToRay(pos);//由点击屏幕位置产生射线
-        RaycastHit point;
+        RaycastHit hit;
         // Mask 1 << 18 equals 262144, so only colliders on layer 18 are hit; the nearest hit
         // object is returned.
-        if (!Physics.Raycast(ray, out point, float.PositiveInfinity, mask1))
+        if (!Physics.Raycast(ray, out hit, float.PositiveInfinity, mask))
             return null;
-        return point.transform.gameObject;
+        return hit.transform.gameObject;
     }
 }

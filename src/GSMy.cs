@@ -48,19 +48,19 @@ public class GSMy : GameState
             rgo.Destroy();
         }
 
-        ResGameObject rgo_am = ObjectLoader.LoadGameObject("MyLocalRes/Prefabs/UIM", true);
-        if (rgo_am != null)
+        ResGameObject rgo_uim = ObjectLoader.LoadGameObject("MyLocalRes/Prefabs/UIM", true);
+        if (rgo_uim != null)
         {
-            GameObject go_am = GameObject.Instantiate(rgo_am.pPrefab);
-            if (null != go_am)
+            GameObject go_uim = GameObject.Instantiate(rgo_uim.pPrefab);
+            if (null != go_uim)
             {
-                go_am.name = rgo_am.pPrefab.name;
+                go_uim.name = rgo_uim.pPrefab.name;
                 // UIM is parented under the MyData instance, so go must have been created above.
-                go_am.transform.parent = go.transform;
+                go_uim.transform.parent = go.transform;
 
-                GameObject.DontDestroyOnLoad(go_am);
+                GameObject.DontDestroyOnLoad(go_uim);
             }
-            rgo_am.Destroy();
+            rgo_uim.Destroy();
         }
 
         yield return new WaitForEndOfFrame();    

@@ -103,8 +103,8 @@ public class GameBackgroundControl
             // With width 40, the first unit at x 0 and the camera at 61: 61 - 40 = 21, which is
             // more than 20, so the first unit moves to the end. At most one unit rotates per
             // frame.
-            int val = (int)(camPos.x - (mBackgroundList[0].pBackgroundTrans.position.x + mWidthSize));
-            if (val > mWidthSize/2)
+            int pastEdge = (int)(camPos.x - (mBackgroundList[0].pBackgroundTrans.position.x + mWidthSize));
+            if (pastEdge > mWidthSize/2)
             {
                 BackgroundObjectUnit unit = mBackgroundList[0];
                 mBackgroundList.RemoveAt(0);
@@ -147,12 +147,12 @@ public class GameBackgroundControl
     private void SortList()
     {
         Vector3 prePos = mBackgroundList[0].pBackgroundTrans.position;
-        float val = mBackgroundList[0].pBackgroundBounds.extents.x;
-        prePos.x += Single.IsInfinity(val) ? 0 : val;
+        float halfWidth = mBackgroundList[0].pBackgroundBounds.extents.x;
+        prePos.x += Single.IsInfinity(halfWidth) ? 0 : halfWidth;
         for (int i = 1; i < mBackgroundList.Count;i++)
         {
-            val = mBackgroundList[0].pBackgroundBounds.extents.x;
-            prePos.x += Single.IsInfinity(val) ? 0 : val;
+            halfWidth = mBackgroundList[0].pBackgroundBounds.extents.x;
+            prePos.x += Single.IsInfinity(halfWidth) ? 0 : halfWidth;
             mBackgroundList[i].pBackgroundTrans.position = prePos;
 
             Bounds bounds = mBackgroundList[i].pBackgroundBounds;

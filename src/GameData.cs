@@ -223,7 +223,7 @@ public class GameData : MonoBehaviour
     /// Zero or negative scores are ignored, so AddingScore always holds the last positive gain.
     /// Only the four listed ids trigger the panel's score animation.
     /// </summary>
-    public void AddScore(int score, int mId = 0)
+    public void AddScore(int score, int itemId = 0)
     {
         if (score <= 0)
         {
@@ -233,7 +233,7 @@ public class GameData : MonoBehaviour
         AddingScore = score;
         CurScore += score;
 
-        if (mId == 20113 || mId == 20114 || mId == 20115 || mId == 20116)
+        if (itemId == 20113 || itemId == 20114 || itemId == 20115 || itemId == 20116)
         {
             DLGamePanel panel = UIManager.Instance.GetUIPage<DLGamePanel>();
             if (null != panel)
@@ -256,8 +256,8 @@ public class GameData : MonoBehaviour
             CurHp = MaxHp;
         }
 
-        DLPropTotalInfo mPTInfo = new DLPropTotalInfo(UseInScope.UIScope, DLGameInfo.HP_Add, vposx, vposy, vposz);
-        MonoSingleton<PropManager>.Instance.PropDetailItem(mPTInfo);
+        DLPropTotalInfo totalInfo = new DLPropTotalInfo(UseInScope.UIScope, DLGameInfo.HP_Add, vposx, vposy, vposz);
+        MonoSingleton<PropManager>.Instance.PropDetailItem(totalInfo);
     }
 
     /// <summary>
@@ -276,8 +276,8 @@ public class GameData : MonoBehaviour
 
         CurHp -= hp;
 
-        DLPropTotalInfo mPTInfo = new DLPropTotalInfo(UseInScope.UIScope, DLGameInfo.HP_S, 0, 0, 0);
-        MonoSingleton<PropManager>.Instance.PropDetailItem(mPTInfo);
+        DLPropTotalInfo totalInfo = new DLPropTotalInfo(UseInScope.UIScope, DLGameInfo.HP_S, 0, 0, 0);
+        MonoSingleton<PropManager>.Instance.PropDetailItem(totalInfo);
 
         if (CurHp > 0)
         {

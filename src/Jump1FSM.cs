@@ -8,8 +8,8 @@ public class Jump1FSM : AnimationBase
         base.Enter();      
         // Chooses IsJump1 or IsJump2, since the maximum of 3 is excluded. Exit clears whichever
         // was set.
-        int rd = UnityEngine.Random.Range(1, 3);
-        condition = string.Format("IsJump{0}", rd);                   
+        int jumpIndex = UnityEngine.Random.Range(1, 3);
+        condition = string.Format("IsJump{0}", jumpIndex);                   
         BaseAnimator.SetBool(condition, true);        
     }
 

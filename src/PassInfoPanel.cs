@@ -163,10 +163,10 @@ public class PassInfoPanel : UIBoxBase
 
         // The role ID is mapped through BindIdWithLevel to a RoleAttrData key. The bonuses are
         // cast to int, so a scoreAdd of 12.7 displays as 12.
-        int Addition_ScoreIndex = _RoleData.BindIdWithLevel(OnshowRoleID);
-        int ScoreIncrement = (int)ConfigDataT<RoleAttrData>.dataMap[Addition_ScoreIndex].scoreAdd;
+        int attrId = _RoleData.BindIdWithLevel(OnshowRoleID);
+        int ScoreIncrement = (int)ConfigDataT<RoleAttrData>.dataMap[attrId].scoreAdd;
 
-        int GoldIncrement = (int)ConfigDataT<RoleAttrData>.dataMap[Addition_ScoreIndex].goldAdd;
+        int GoldIncrement = (int)ConfigDataT<RoleAttrData>.dataMap[attrId].goldAdd;
 
 
         ScorIncValue.SetText(ScoreIncrement.ToString());
@@ -218,10 +218,10 @@ public class PassInfoPanel : UIBoxBase
         // Hiding first runs OnHide, which releases the role and pet render before the character
         // page opens. This panel is handed to that page as its second argument.
         Hide();
-        CharacterPanel dlCharacteraPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CharacterPanel>(null, this);
-        if (null != dlCharacteraPanel)
+        CharacterPanel characterPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CharacterPanel>(null, this);
+        if (null != characterPanel)
         {
-            dlCharacteraPanel.Show();
+            characterPanel.Show();
         }
     }
 

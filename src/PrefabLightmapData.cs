@@ -40,14 +40,14 @@ public class PrefabLightmapData : MonoBehaviour
             // An index of -1 means the renderer uses no lightmap, so it is not saved.
             if (meshrenderer.lightmapIndex != -1)
             {
-                RendererInfo info1 = new RendererInfo();
+                RendererInfo info = new RendererInfo();
                 // Instance IDs change between sessions; restoring goes through the stored renderer
                 // reference, not through this id.
-                info1.id = meshrenderer.GetInstanceID();
-                info1.renderer = meshrenderer;
-                info1.lightmapOffsetScale = meshrenderer.lightmapScaleOffset;
-                info1.lightmapIndex = meshrenderer.lightmapIndex;
-                rendererInfoList.Add(info1);
+                info.id = meshrenderer.GetInstanceID();
+                info.renderer = meshrenderer;
+                info.lightmapOffsetScale = meshrenderer.lightmapScaleOffset;
+                info.lightmapIndex = meshrenderer.lightmapIndex;
+                rendererInfoList.Add(info);
             }
         }
 
@@ -58,11 +58,11 @@ public class PrefabLightmapData : MonoBehaviour
         // An empty list leaves the renderers untouched.
         if (rendererInfoList.Count > 0)
         {
-            foreach (RendererInfo info1 in rendererInfoList)
+            foreach (RendererInfo info in rendererInfoList)
             {
 
-                info1.renderer.lightmapIndex = info1.lightmapIndex;
-                info1.renderer.lightmapScaleOffset = info1.lightmapOffsetScale;
+                info.renderer.lightmapIndex = info.lightmapIndex;
+                info.renderer.lightmapScaleOffset = info.lightmapOffsetScale;
             }
         }
     }

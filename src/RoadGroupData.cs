@@ -59,8 +59,8 @@ public class RoadGroupData : IData
 				// load.
 				stru.id = int.Parse (stru.prefabName);
 
-				string[] strPrefab = strCot [1].Split ('*');
-				Vector3 pos = new Vector3 (float.Parse (strPrefab [0]), float.Parse (strPrefab [1]), float.Parse (strPrefab [2]));
+				string[] strPos = strCot [1].Split ('*');
+				Vector3 pos = new Vector3 (float.Parse (strPos [0]), float.Parse (strPos [1]), float.Parse (strPos [2]));
 				stru.pos = pos;
 
 				string[] strRotate = strCot [2].Split ('*');

@@ -203,11 +203,11 @@ public class ShopPanel : UIBoxBase, IScrollHandler
     }
 
 
-    void OnBuyGoodsSuceess(int ItemID)
+    void OnBuyGoodsSuceess(int goodsId)
     {
         // Items whose spill flag is set leave the cards as they are; all other items trigger a
         // full rebuild.
-        if (ConfigDataT<Shopdata>.dataMap[ItemID].spill)
+        if (ConfigDataT<Shopdata>.dataMap[goodsId].spill)
         {
             return;
         }
@@ -467,16 +467,16 @@ public class ShopPanel : UIBoxBase, IScrollHandler
             {
                 str.Length = 0;
                 
-                int dummyCount = 0;
+                int shownCount = 0;
                 foreach(KeyValuePair<int,int> item in ConfigDataT<Shopdata>.dataMap[id].getItem)
                 {
-                    if(dummyCount>0)
+                    if(shownCount>0)
                        break;
                     str.AppendFormat("Image/CommonIcon/{0}",item.Key);
                     GainType.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(str.ToString()));
 
                     GainValue.SetText(item.Value.ToString());
-                    dummyCount ++;
+                    shownCount ++;
                 }
 
                 if(gainKey < 3)

@@ -34,7 +34,7 @@ public class UIM : MonoBehaviour
     void SelectGameObject(GameObject go)
     {
         // z of the result is the object's distance in front of the camera.
-        Vector3 v3=Camera.main.WorldToScreenPoint(go.transform.position);
-        Debug.LogError("V3=" + v3);
+        Vector3 screenPos=Camera.main.WorldToScreenPoint(go.transform.position);
+        Debug.LogError("V3=" + screenPos);
     }
 }
