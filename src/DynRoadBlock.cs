@@ -98,7 +98,7 @@ public class DynRoadBlock : RoadBlock
                         case ERoadPass.UpSide:
                             if (dis > 1 && dis < ZDepthCollisionDis.y)
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             else if (dis >= ZDepthCollisionDis.y)
@@ -111,7 +111,7 @@ public class DynRoadBlock : RoadBlock
                                 || (role.pCurAnimState == AnimState.Down 
                                 && dis < ZDepthCollisionDis.y))
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             else if (dis >= ZDepthCollisionDis.y)
@@ -126,7 +126,7 @@ public class DynRoadBlock : RoadBlock
                             if (role.pCurAnimState == AnimState.Down 
                                 && dis < ZDepthCollisionDis.y)
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             break;

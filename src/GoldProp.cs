@@ -10,9 +10,9 @@ public class GoldProp : PropsBase
     /// <summary>
     /// The base call runs GetPropSuccess before this gold is passed to AddGoldNum.
     /// </summary>
-    protected override void OnGetItem(float sqrtDis)
+    protected override void OnGetItem(float sqrDis)
     {
-        base.OnGetItem(sqrtDis);
+        base.OnGetItem(sqrDis);
         GameData.Instance.AddGoldNum(mId);
     }
 

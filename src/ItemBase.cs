@@ -125,9 +125,9 @@ public abstract class ItemBase : MonoBehaviour
         SpawnManager.Instance.DespawnItem(transform);
     }
 
-    public void GetItem(float sqrtDis) 
+    public void GetItem(float sqrDis) 
     {
-        OnGetItem(sqrtDis);
+        OnGetItem(sqrDis);
     }
 
     public void GetItem(Vector3 deltaDis)
@@ -167,8 +167,8 @@ public abstract class ItemBase : MonoBehaviour
     /// <summary>
     /// 子类处理获取Item前置逻辑
     /// </summary>
-    /// <param name="sqrtDis">无需开根号距离</param>
-    protected virtual void OnGetItem(float sqrtDis)
+    /// <param name="sqrDis">无需开根号距离</param>
+    protected virtual void OnGetItem(float sqrDis)
     {
 
     }

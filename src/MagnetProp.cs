@@ -5,9 +5,9 @@ public class MagnetProp : FuncProp
     /// <summary>
     /// After the base pickup handling, the running role gets a magnet using this prop's mId.
     /// </summary>
-    protected override void OnGetItem(float sqrtDis)
+    protected override void OnGetItem(float sqrDis)
     {
-        base.OnGetItem(sqrtDis);
+        base.OnGetItem(sqrDis);
         RoleService.Instance.GetRunningRole().Magnet(mId);
     }
 }

@@ -44,12 +44,12 @@ public abstract class ObstacleBase : ItemBase
         return Misc.Abs(deltaDis.x) < ZDepthCollisionDis.x && Misc.Abs(deltaDis.z) < ZDepthCollisionDis.z;
     }
 
-    public void GetPrefectScore()
+    public void GetPerfectScore()
     {
-        OnGetPrefectScore();
+        OnGetPerfectScore();
     }
 
-    protected virtual void OnGetPrefectScore()
+    protected virtual void OnGetPerfectScore()
     {
         GameData.Instance.AddScore(mPerfectScore);
     }

@@ -101,7 +101,7 @@ public abstract class OrganTrapBase : DynamicTrapObstacle
                             // and radius 0.45, dis 3.2 is a hit.
                             if (dis > mRadius && dis < ZDepthCollisionDis.y)
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 Debug.Log(dis);
                                 hit = false;
                             }else if (dis >= ZDepthCollisionDis.y + mRadius)
@@ -115,7 +115,7 @@ public abstract class OrganTrapBase : DynamicTrapObstacle
                                 || (role.pCurAnimState == AnimState.Down 
                                 && dis < ZDepthCollisionDis.y))
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             else if (dis >= ZDepthCollisionDis.y + mRadius)
@@ -130,7 +130,7 @@ public abstract class OrganTrapBase : DynamicTrapObstacle
                             if (role.pCurAnimState == AnimState.Down
                                 && dis < ZDepthCollisionDis.y)
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             break;

@@ -23,7 +23,7 @@ public abstract class PropsBase : ItemBase
         mGetScore = ConfigDataT<DLPropData>.dataMap[mId].getScore;
     }
 
-    protected override void OnGetItem(float sqrtDis)
+    protected override void OnGetItem(float sqrDis)
     {
         // mTrigger blocks a second pickup of the same item until it is set up again.
         if (mInit && !mTrigger)

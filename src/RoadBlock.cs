@@ -11,9 +11,9 @@ public class RoadBlock : StaticTrapObstacle
     /// <summary>
     /// Every perfect pass also shows the perfect UI panel.
     /// </summary>
-    protected override void OnGetPrefectScore()
+    protected override void OnGetPerfectScore()
     {
-        base.OnGetPrefectScore();
+        base.OnGetPerfectScore();
         DLPerfectUIPanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLPerfectUIPanel>();
         if (null != panel)
         {
@@ -53,7 +53,7 @@ public class RoadBlock : StaticTrapObstacle
                         case ERoadPass.UpSide:
                             if (dis > 1 && dis < ZDepthCollisionDis.y)
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             else if (dis >= ZDepthCollisionDis.y)
@@ -68,7 +68,7 @@ public class RoadBlock : StaticTrapObstacle
                                 || (role.pCurAnimState == AnimState.Down 
                                 && dis < ZDepthCollisionDis.y))
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             else if (dis >= ZDepthCollisionDis.y)
@@ -84,7 +84,7 @@ public class RoadBlock : StaticTrapObstacle
                             if (role.pCurAnimState == AnimState.Down 
                                 && dis < ZDepthCollisionDis.y)
                             {
-                                GetPrefectScore();
+                                GetPerfectScore();
                                 hit = false;
                             }
                             break;

@@ -5,9 +5,9 @@ public class ShieldProp : FuncProp
     /// <summary>
     /// After the base pickup handling, the running role gains a shield.
     /// </summary>
-    protected override void OnGetItem(float sqrtDis)
+    protected override void OnGetItem(float sqrDis)
     {
-        base.OnGetItem(sqrtDis);
+        base.OnGetItem(sqrDis);
         RoleService.Instance.GetRunningRole().Shield();
     }
 }

@@ -50,7 +50,7 @@ public class SpawnerBase : PropsBase
         StartCoroutine(SpawnAction());
     }
 
-    protected override void OnGetItem(float sqrtDis)
+    protected override void OnGetItem(float sqrDis)
     {
         // mTrigger keeps a second pickup from recycling the spawner twice.
         if (mInit && !mTrigger)

@@ -12,10 +12,10 @@ public class StarProp : PropsBase
 	/// <summary>
 	/// 成功获得后处理
 	/// </summary>
-	/// <param name="sqrtDis"></param>
-	protected override void OnGetItem(float sqrtDis)
+	/// <param name="sqrDis"></param>
+	protected override void OnGetItem(float sqrDis)
 	{
-		base.OnGetItem(sqrtDis);
+		base.OnGetItem(sqrDis);
 		//保存黄橙蓝星星,直接保存
 		if(20105 == mId)
 		{

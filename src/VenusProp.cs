@@ -8,9 +8,9 @@ public class VenusProp : PropsBase
 
     }
 
-    protected override void OnGetItem(float sqrtDis)
+    protected override void OnGetItem(float sqrDis)
     {
-        base.OnGetItem(sqrtDis);
+        base.OnGetItem(sqrDis);
 
         // Ids 10001, 10002 and 10003 count as golden, silver and copper stars; any other id gets
         // only the base pickup.

@@ -11,10 +11,10 @@ public class WuxingProp : PropsBase
 	/// <summary>
 	/// 成功获得后处理
 	/// </summary>
-	/// <param name="sqrtDis"></param>
-	protected override void OnGetItem(float sqrtDis)
+	/// <param name="sqrDis"></param>
+	protected override void OnGetItem(float sqrDis)
 	{
-		base.OnGetItem(sqrtDis);
+		base.OnGetItem(sqrDis);
 		// Every pickup shows the panel, with no timing or score check.
 		DLPerfectUIPanel perfect = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLPerfectUIPanel>(null);
 		if(null != perfect)
